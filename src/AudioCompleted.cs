@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class AudioCompleted : EventDispatcher
+{
+	public const string COMPLETED = "completed";
+
+	private AudioSource audioSource;
+	private AudioClip clip;
+
+	private bool checkComplete;
+
+	/// <summary>
+	/// Play the specified clip.
+	/// </summary>
+	/// <param name="clip">Clip.</param>
+	public void Play(AudioClip clip)
+	{
+		this.clip = clip;
+
+		audioSource = gameObject.AddComponent<AudioSource>()  as AudioSource;
+		audioSource.clip = clip;
+		audioSource.Play();
+		
+		checkComplete = true;
+	}
+
+	/// <summary>
+	/// Update this instance.
+	/// </summary>
+	void Update()
+	{
+		// Completion is noticed only in a later frame, when the source stops playing.
+		if (checkComplete && !audioSource.isPlaying)
+		{
+			dispatch(COMPLETED);
+
+			// The source is left on the object; each Play adds another AudioSource.
+			audioSource.Stop();
+			audioSource = null;
+			checkComplete = false;
+		}
+	}
+}
