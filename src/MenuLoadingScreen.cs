@@ -15,7 +15,7 @@ public class MenuLoadingScreen : MonoBehaviour {
 		levelToLoad = FenteVioManager.Instance.NextLevelToLoad;
 
 		// With no level queued, loading falls back to the home menu.
-		if (levelToLoad == null)
+		if (string.IsNullOrEmpty(levelToLoad))
 			levelToLoad = FenteVioManager.Instance.Descriptor.LevelHomeMenu;
 	}
 

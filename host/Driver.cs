@@ -1,0 +1,120 @@
+// The host's part of a player: clicks, drags and typing by object name, waiting game time, and
+// reading the texts on screen. The console (Program) and the tests both drive the game with it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Host
+{
+	public static class Driver
+	{
+		/// <summary>Forgets everything, registers the scenes and loads the first one.</summary>
+		public static void Start(string sceneName)
+		{
+			Runtime.Reset();
+			// A new start of the program: the game's lazily made singleton is made anew.
+			typeof(FenteVioManager).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			Scenes.Register();
+			Runtime.LoadScene(sceneName);
+			Wait(0.2f);
+		}
+
+		public static void Wait(float seconds) { Runtime.Run(seconds); }
+
+		/// <summary>The active object of that name, else an inactive one (for error messages).</summary>
+		public static GameObject Find(string name)
+		{
+			GameObject go = GameObject.Find(name);
+			if (go == null) throw new ArgumentException("no active object named " + name);
+			return go;
+		}
+
+		/// <summary>Where on screen an object is: its collider's, renderer's or GUI rect's centre.</summary>
+		public static Vector3 ScreenPoint(GameObject go)
+		{
+			GUIElement gui = go.GetComponent<GUIElement>();
+			if (gui != null)
+			{
+				Rect r = gui.GetScreenRect();
+				return new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
+			}
+			Collider col = go.GetComponent<Collider>();
+			Vector3 world = col != null ? col.bounds.center : go.transform.position;
+			Vector3 p = Camera.main.WorldToScreenPoint(world);
+			return new Vector3(p.x, p.y, 0);
+		}
+
+		/// <summary>Press and release over the object; uGUI handlers get their pointer events too.</summary>
+		public static void Click(string name)
+		{
+			GameObject go = Find(name);
+			Vector3 p = ScreenPoint(go);
+			PointerEventData e = new PointerEventData(null) { position = p, pointerPress = go };
+			Input.SetMouse(p, true);
+			foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(e);
+			Runtime.Step();
+			Input.SetMouse(p, false);
+			foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(e);
+			Runtime.Step();
+			Wait(0.5f);
+		}
+
+		/// <summary>Press over one object, move in steps to the other, release there.</summary>
+		public static void Drag(string from, string to)
+		{
+			Vector3 a = ScreenPoint(Find(from));
+			Vector3 b = ScreenPoint(Find(to));
+			Input.SetMouse(a, true);
+			Runtime.Step();
+			for (int i = 1; i <= 10; i++)
+			{
+				Input.SetMouse(Vector3.Lerp(a, b, i / 10f), true);
+				Runtime.Step();
+			}
+			Input.SetMouse(b, false);
+			Runtime.Step();
+			Wait(0.5f);
+		}
+
+		/// <summary>Types into the active InputField (as if it had the focus), then ends the edit.</summary>
+		public static void Type(string text)
+		{
+			InputField field = UnityEngine.Object.FindObjectsOfType<InputField>().FirstOrDefault();
+			if (field == null) throw new InvalidOperationException("no active InputField");
+			field.text = text;
+			Runtime.Step();
+		}
+
+		public static void Key(KeyCode key)
+		{
+			Input.SetKeyDown(key);
+			Runtime.Step();
+			Wait(0.5f);
+		}
+
+		/// <summary>The texts on screen, "object: text", in scene order.</summary>
+		public static List<string> Show()
+		{
+			List<string> lines = new List<string>();
+			foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
+			{
+				string text = TextOf(c);
+				if (!string.IsNullOrEmpty(text)) lines.Add(c.name + ": " + text.Replace("\n", " / "));
+			}
+			return lines;
+		}
+
+		private static string TextOf(Component c)
+		{
+			if (c is TextMesh && ((TextMesh)c).GetComponent<Renderer>() is Renderer r && !r.enabled) return null;
+			if (c is TextMesh) return ((TextMesh)c).text;
+			if (c is GUIText) return ((GUIText)c).enabled ? ((GUIText)c).text : null;
+			if (c is EasyFontTextMesh) return ((EasyFontTextMesh)c).Text;
+			if (c is Text) return ((Text)c).text;
+			return null;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.EventSystems.IEventSystemHandler: the mark of a UI event receiver.
+namespace UnityEngine.EventSystems
+{
+	public interface IEventSystemHandler
+	{
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.SpriteRenderer: a Renderer that shows a sprite.
+namespace UnityEngine
+{
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+	}
+}
