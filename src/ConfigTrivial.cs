@@ -173,7 +173,7 @@ public class ConfigTrivial
     {
         // Only applied while music is on; it throws if no object named UI_TaleMusic with an
         // AudioSource exists.
-        if (FenteVioManager.Instance.Music == FenteVioManager.MusicState.ON)
+        if (FenteVioManager.Instance.Music == FenteVioManager.MusicMode.MusicOn)
         {
             GameObject.Find("UI_TaleMusic").GetComponent<AudioSource>().volume = volume;
         }

@@ -55,9 +55,6 @@ public class LanguageItem : MonoBehaviour
         return LanguageItem.Language.English;
       case FenteVioManager.Language.French:
         return LanguageItem.Language.French;
-      // Castellan is shown as the local Catalan option.
-      case FenteVioManager.Language.Castellan:
-        return LanguageItem.Language.Catalan;
       case FenteVioManager.Language.Spanish:
       default:
         return LanguageItem.Language.Spanish;

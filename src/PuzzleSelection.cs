@@ -76,7 +76,7 @@ public class PuzzleSelection : MenuCommon {
 		mGUIElements.Add (GameObject.Find("SheetSelection"));
 		mGUIElements.Add (GameObject.Find("DifficultySelection"));
 
-		if(manager.Sounds == FenteVioManager.SoundMode.eMaximum)
+		if(manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1.0f, "TempAudio");
 
 		iTween.MoveAdd(GameObject.Find("CategorySelection"), iTween.Hash("x", -21, "speed", 40, "delay", 0.20f, "easetype", iTween.EaseType.easeInOutSine));
@@ -100,7 +100,7 @@ public class PuzzleSelection : MenuCommon {
 
 					mCategoryNumber = i;
 
-					if(manager.Sounds == FenteVioManager.SoundMode.eMaximum)
+					if(manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 						SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1.0f, "TempAudio");
 						
 					// Every slide by -21 here is undone by a +21 slide in the Back methods. The
@@ -261,7 +261,7 @@ public class PuzzleSelection : MenuCommon {
 			{
 				manager.PlayButtonClickSound();
 
-				if(manager.Sounds == FenteVioManager.SoundMode.eMaximum)
+				if(manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 					SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1.0f, "TempAudio");
 				BackToSheets();
 			}
@@ -272,7 +272,7 @@ public class PuzzleSelection : MenuCommon {
 
 	void BackToCategory()
 	{
-		if(manager.Sounds == FenteVioManager.SoundMode.eMaximum)
+		if(manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1.0f, "TempAudio");
 
 		mCategorySet = false;
@@ -290,7 +290,7 @@ public class PuzzleSelection : MenuCommon {
 
 	void GoToDifficulty()
 	{
-		if(manager.Sounds == FenteVioManager.SoundMode.eMaximum)
+		if(manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1.0f, "TempAudio");
 
 		iTween.MoveAdd(GameObject.Find("SheetSelection"), iTween.Hash("x", -21, "speed", 40, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));

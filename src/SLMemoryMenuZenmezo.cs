@@ -127,7 +127,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 		pagerAvatar.Hide();
 		dataCanvas.Hide(0.3f);
 		
-		if(manager.Sounds == FenteVioManager.SOUNDS.ON)
+		if(manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1, "TempAudio", false);
 
 		Hashtable MoveArgs = iTween.Hash("x", -DISTANCE_X_PANEL, "speed", 40, "delay", 0.2f,
@@ -226,7 +226,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 			// read the players.
 			ConfigTrivial.Instance.PlayerList = playerArray;
 			manager = FenteVioManager.Instance;
-			manager.LoadLevel("SaveHighScore");
+			manager.LoadLevel(manager.Descriptor.LevelPlayMemory);
 		}
 	}
 	#endregion
@@ -240,7 +240,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 	/// <param name="i">numero de veces a mover la distancia</param>
 	private void MoveLeft(int moveX, int i)
 	{
-		if (manager.Sounds == FenteVioManager.SOUNDS.ON)
+		if (manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1, "TempAudio", false);
 
 		Hashtable MoveArgs1 = iTween.Hash("x", -moveX*i, "speed", 40, "delay", 0f,
@@ -262,7 +262,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 	/// <param name="i">numero de veces a mover la distancia</param>
 	private void MoveRight(int moveX, int i)
 	{
-		if (manager.Sounds == FenteVioManager.SOUNDS.ON)
+		if (manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1, "TempAudio", false);
 
 		Hashtable MoveArgs1 = iTween.Hash("x", moveX*i, "speed", 40, "delay", 0f,
@@ -311,7 +311,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 	/// <param name="i">numero de veces a mover la distancia</param>
 	private void MoveValidator(int moveX, int i)
 	{
-		if (manager.Sounds == FenteVioManager.SOUNDS.ON)
+		if (manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(validator, Vector3.zero, 1, "TempAudio", false);
 
 		Hashtable MoveArgs1 = iTween.Hash("x", -moveX*i, "speed", 50, "delay", 0f,
@@ -333,7 +333,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 	/// <param name="i">numero de veces a mover la distancia</param>
 	private void MovePlayersList(int moveX, int i)
 	{
-		if (manager.Sounds == FenteVioManager.SOUNDS.ON)
+		if (manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1, "TempAudio", false);
 
 		MoveLeft(moveX, 1);
@@ -351,7 +351,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 	/// <param name="i">numero de veces a mover la distancia</param>
 	private void MovePlayersListRight(int moveX, int i)
 	{
-		if (manager.Sounds == FenteVioManager.SOUNDS.ON)
+		if (manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1, "TempAudio", false);
 
 		Hashtable MoveArgs = iTween.Hash("x", moveX*i, "speed", 40, "delay", 0f,
@@ -368,7 +368,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 	/// <param name="i">numero de veces a mover la distancia</param>
 	private void CancelPlayersList(int moveX, int i)
 	{
-		if (manager.Sounds == FenteVioManager.SOUNDS.ON)
+		if (manager.Sounds == FenteVioManager.SoundsMode.SoundsOn)
 			SoundUtilities.PlayClip2D(mTransition, Vector3.zero, 1, "TempAudio", false);
 
 		Hashtable MoveArgs1 = iTween.Hash("x", moveX*i, "speed", 40, "delay", 0f,

@@ -141,6 +141,16 @@ namespace UnityEngine
 		public Vector3 size = Vector3.one;
 		public Vector3 center;
 
+		/// <summary>A collider added to an object with a renderer takes the renderer's box, as in Unity.</summary>
+		internal void FitTo(GameObject go)
+		{
+			Renderer r = go.GetComponent<Renderer>();
+			if (r == null) return;
+			Bounds local = r.localBounds;
+			size = local.size;
+			center = local.center;
+		}
+
 		public Bounds bounds
 		{
 			get
@@ -181,6 +191,20 @@ namespace UnityEngine
 			return found;
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(ray, out hit, maxDistance); }
+	}
+
+	public class UnityException : Exception
+	{
+		public UnityException() { }
+		public UnityException(string message) : base(message) { }
+	}
+
+	public enum DeviceType { Unknown, Handheld, Console, Desktop }
+
+	public static class SystemInfo
+	{
+		/// <summary>The host is a desktop: mouse input, no touches.</summary>
+		public static DeviceType deviceType { get { return DeviceType.Desktop; } }
 	}
 
 	public enum SystemLanguage { English, Spanish, French, German, Italian, Portuguese, Unknown }
@@ -267,6 +291,11 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public readonly Type m_Type0;
+		public RequireComponent(Type type) { this.m_Type0 = type; }
+	}
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 }

@@ -76,6 +76,9 @@ namespace UnityEngine
 				return ReplaceTransform(new RectTransform());
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
+			// As in Unity, a new box collider fits the renderer beside it (e.g. a TextMesh's text).
+			Renderer r = c is BoxCollider ? GetComponent<Renderer>() : null;
+			if (r != null && r.localBounds.size != Vector3.zero) { ((BoxCollider)c).size = r.localBounds.size; ((BoxCollider)c).center = r.localBounds.center; }
 			components.Add(c);
 			if (c is MonoBehaviour && !isAsset) Runtime.Register((MonoBehaviour)c);
 			return c;

@@ -1,6 +1,9 @@
 // Stand-in for UnityEngine.AudioSource: plays a clip in game time. Play reports
 // "sound: <clip name>" through Runtime.Report; the source is playing for clip.length seconds of
-// Time.time after Play (a looping source until Stop). Nothing is heard: the host only prints.
+// Time.time after Play (a looping source until Stop). PlayDelayed reports when called and plays
+// from delay seconds later (isPlaying is true during the delay too, as in Unity).
+// As in Unity, a disabled source or one on an inactive object does not play.
+// Nothing is heard: the host only prints.
 // As in Unity, volume is kept within 0..1.
 namespace UnityEngine
 {
@@ -8,6 +11,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
+		public float spatialBlend;
 
 		private float volumeValue = 1f;
 		private bool started;
@@ -33,12 +37,17 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			if (this.clip == null)
+			this.PlayDelayed(0f);
+		}
+
+		public void PlayDelayed(float delay)
+		{
+			if (this.clip == null || !this.isActiveAndEnabled)
 			{
 				return;
 			}
 			this.started = true;
-			this.startTime = Time.time;
+			this.startTime = Time.time + delay;
 			Runtime.Report("sound: " + this.clip.name);
 		}
 

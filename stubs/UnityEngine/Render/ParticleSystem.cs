@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.ParticleSystem: nothing is drawn; Play and Stop switch isPlaying.
+// Stand-in for UnityEngine.ParticleSystem: nothing is drawn; Play and Stop switch isPlaying, and
+// Clear has no particles to remove.
 namespace UnityEngine
 {
 	public class ParticleSystem : Component
@@ -18,6 +19,10 @@ namespace UnityEngine
 		public void Stop()
 		{
 			this.playing = false;
+		}
+
+		public void Clear()
+		{
 		}
 	}
 }

@@ -1,8 +1,9 @@
-// Stand-in for UnityEngine.Renderer: the enabled switch, the material (shared, or the renderer's
-// own instance made on first use of `material`), and the bounds. A renderer has no mesh here:
+// Stand-in for UnityEngine.Renderer: the enabled switch, the material (the renderer's own
+// instance, made on first use of `material`), and the bounds. A renderer has no mesh here:
 // the scene sets `size`, the mesh's extent in local units, and the bounds are that size times
 // transform.lossyScale, centred on transform.position (rotation is ignored). A renderer beside a
-// TextMesh measures the text instead (the glyph box is described in TextMesh.cs).
+// TextMesh measures the text instead (the glyph box is described in TextMesh.cs), and one beside
+// a MeshFilter with a mesh takes the mesh's bounds.
 namespace UnityEngine
 {
 	public class Renderer : Component
@@ -19,13 +20,7 @@ namespace UnityEngine
 			set { this.enabledValue = value; }
 		}
 
-		public Material sharedMaterial
-		{
-			get { return this.materialValue; }
-			set { this.materialValue = value; }
-		}
-
-		/// <summary>This renderer's own material: the shared one is copied on first use, as in Unity.</summary>
+		/// <summary>This renderer's own material: a shared one (e.g. from the original of a clone) is copied on first use, as in Unity.</summary>
 		public Material material
 		{
 			get
@@ -42,13 +37,9 @@ namespace UnityEngine
 				}
 				return this.materialValue;
 			}
-			set
-			{
-				this.materialValue = value;
-			}
 		}
 
-		/// <summary>The bounds in local units: `size` about the origin, or the measured text of a TextMesh beside it.</summary>
+		/// <summary>The bounds in local units: the text of a TextMesh beside it, else the mesh of a MeshFilter, else `size` about the origin.</summary>
 		public Bounds localBounds
 		{
 			get
@@ -57,6 +48,11 @@ namespace UnityEngine
 				if (text != null)
 				{
 					return text.Measure();
+				}
+				MeshFilter filter = this.GetComponent<MeshFilter>();
+				if (filter != null && filter.mesh != null)
+				{
+					return filter.mesh.bounds;
 				}
 				return new Bounds(Vector3.zero, this.size);
 			}

@@ -7,8 +7,10 @@
 // The anchor puts the box beside transform.position: UpperLeft means the box runs right and
 // down from it, MiddleCenter centres it, LowerRight runs left and up, and so on.
 // The renderer scales this local box by transform.lossyScale (see Renderer.cs).
+// As in Unity, a TextMesh needs a MeshRenderer beside it (RequireComponent).
 namespace UnityEngine
 {
+	[RequireComponent(typeof(MeshRenderer))]
 	public class TextMesh : Component
 	{
 		private const int DefaultFontSize = 16;

@@ -25,12 +25,9 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			this.url = url;
 			this.startFrame = Time.frameCount;
 			this.request = this.Fetch(Client(), url);
 		}
-
-		public string url { get; private set; }
 
 		public bool isDone
 		{
@@ -126,7 +123,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				this.failure = e.InnerException != null ? e.Message + " " + e.InnerException.Message : e.Message;
+				this.failure = e.Message;
 			}
 		}
 

@@ -1,0 +1,135 @@
+// The info hub and its three text screens (issue 5): labels and texts in the player's language,
+// the slow scroll, dragging the text with its bounce back into the window, the ways back, the
+// credits portrait and the instructions video.
+using System;
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class InfoTests : GameTest
+	{
+		private void StartIn(string language, string scene)
+		{
+			Environment.SetEnvironmentVariable("GAME_LANGUAGE", language);
+			this.Start(scene);
+		}
+
+		private static Transform Text() { return Driver.Find("Screen01/ScrollText").transform; }
+
+		/// <summary>Height of the window the text scrolls in (ScrollBounds), about Screen01.</summary>
+		private static Bounds Window() { return Driver.Find("Screen01/ScrollBounds").GetComponent<Collider>().bounds; }
+
+		/// <summary>The text scrolls up on its own, a drag up moves it further, and after release it
+		/// settles with its top at the window's top (it is taller than the window).</summary>
+		private void AssertScrollsAndDrags(string title)
+		{
+			float y0 = Text().position.y;
+			Driver.Wait(2f);
+			float y1 = Text().position.y;
+			Assert.InRange(y1 - y0, 0.5f, 2f);
+
+			Driver.Drag("Screen01", title);
+			Assert.True(Text().position.y > y1 + 1f, "drag up moves the text up");
+			Driver.Wait(1f);
+			Assert.Equal(Window().max.y, Text().position.y, 2);
+			float settled = Text().position.y;
+			Driver.Wait(1f);
+			Assert.Equal(settled, Text().position.y, 3);
+		}
+
+		private static string Shown(string name)
+		{
+			string line = Driver.Show().FirstOrDefault(l => l.StartsWith(name + ": "));
+			return line == null ? null : line.Substring(name.Length + 2);
+		}
+
+		[Fact]
+		public void HubLabelsInLanguageOpenEachScreenAndBackGoesHome()
+		{
+			this.StartIn("Spanish", "TaleChooseInfo");
+			Assert.Equal("Info", Shown("TextTitleChooseInfo"));
+			Assert.Equal("Para Padres", Shown("TextForParents"));
+			Assert.Equal("Instrucciones", Shown("TextInstructions"));
+			Assert.Equal("Créditos", Shown("TextCredits"));
+
+			Driver.Click("BtnForParents");
+			Assert.Equal("TaleForParents", Runtime.CurrentScene);
+			this.Start("TaleChooseInfo");
+			Driver.Click("BtnInstructions");
+			Assert.Equal("TaleInstructions", Runtime.CurrentScene);
+			this.Start("TaleChooseInfo");
+			Driver.Click("BtnCredits");
+			Assert.Equal("TaleInfo", Runtime.CurrentScene);
+			this.Start("TaleChooseInfo");
+			Driver.Click("BtnBack");
+			Assert.True(this.Printed("scene: TaleHomeMenu"));
+			Assert.Empty(Runtime.Errors);
+		}
+
+		[Fact]
+		public void ForParentsShowsLetterInLanguageScrollsDragsAndGoesBack()
+		{
+			this.StartIn("French", "TaleForParents");
+			Assert.Equal("Pour les parents", Shown("TextForParents"));
+			string letter = Driver.Find("Screen01/ScrollText").GetComponent<TextMesh>().text;
+			Assert.StartsWith("Chers parents", letter);
+			Assert.All(letter.Split('\n'), line => Assert.True(line.Replace("<b>", "").Replace("</b>", "").Length <= 44, line));
+
+			this.AssertScrollsAndDrags("TextForParents");
+
+			Driver.Click("ButtonHome");
+			Assert.Equal("TaleChooseInfo", Runtime.CurrentScene);
+			Assert.Empty(Runtime.Errors);
+		}
+
+		[Fact]
+		public void InstructionsShowHowItWorksInLanguageScrollDragAndGoBack()
+		{
+			this.StartIn("English", "TaleInstructions");
+			Assert.Equal("Instructions", Shown("TextInstructions"));
+			string text = Driver.Find("Screen01/ScrollText").GetComponent<TextMesh>().text;
+			Assert.StartsWith("Finally!", text);
+			Assert.All(text.Split('\n'), line => Assert.True(line.Length <= 44, line));
+
+			this.AssertScrollsAndDrags("TextInstructions");
+
+			Driver.Click("ButtonHome");
+			Assert.Equal("TaleChooseInfo", Runtime.CurrentScene);
+			Assert.Empty(Runtime.Errors);
+		}
+
+		[Theory]
+		[InlineData("English", "https://www.youtube.com/watch?v=932gxEw2ddA")]
+		[InlineData("Spanish", "https://www.youtube.com/watch?v=wlzB2-NuXro")]
+		public void InstructionsVideoOpensTheLanguagesVideo(string language, string url)
+		{
+			this.StartIn(language, "TaleInstructions");
+			Driver.Click("ButtonNav");
+			Assert.True(this.Printed("url: " + url));
+			Assert.Equal("TaleInstructions", Runtime.CurrentScene);
+		}
+
+		[Fact]
+		public void CreditsInLanguagePlaceIllustratorPortraitScrollDragAndGoBack()
+		{
+			this.StartIn("Spanish", "TaleInfo");
+			Assert.Equal("Créditos", Shown("Title"));
+			TextMesh credits = Driver.Find("Screen01/ScrollText").GetComponent<TextMesh>();
+			string[] lines = credits.text.Split('\n');
+			int illustrator = Array.FindIndex(lines, l => l.Contains("Ilustrador"));
+			float lineHeight = credits.GetComponent<Collider>().bounds.size.y / lines.Length;
+			Transform portrait = Driver.Find("SpriteIllustrator").transform;
+			Assert.Equal(credits.transform.position.y - illustrator * lineHeight, portrait.position.y, 2);
+			Assert.Null(GameObject.Find("SpriteWriter"));
+
+			this.AssertScrollsAndDrags("Title");
+
+			Driver.Click("ButtonClose");
+			Assert.Equal("TaleChooseInfo", Runtime.CurrentScene);
+			Assert.Empty(Runtime.Errors);
+		}
+	}
+}
