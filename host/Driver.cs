@@ -52,6 +52,7 @@ namespace Host
 		{
 			GameObject go = Find(name);
 			Vector3 p = ScreenPoint(go);
+			if (!OnScreen(p)) throw new ArgumentException(name + " is not on the screen");
 			PointerEventData e = new PointerEventData(null) { position = p, pointerPress = go };
 			Input.SetMouse(p, true);
 			foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(e);
@@ -61,6 +62,8 @@ namespace Host
 			Runtime.Step();
 			Wait(0.5f);
 		}
+
+		private static bool OnScreen(Vector3 p) { return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; }
 
 		/// <summary>Press over one object, move in steps to the other, release there.</summary>
 		public static void Drag(string from, string to)
@@ -102,16 +105,16 @@ namespace Host
 			foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
 			{
 				string text = TextOf(c);
-				if (!string.IsNullOrEmpty(text)) lines.Add(c.name + ": " + text.Replace("\n", " / "));
+				if (!string.IsNullOrEmpty(text) && (c is Text || OnScreen(ScreenPoint(c.gameObject)))) lines.Add(c.name + ": " + text.Replace("\n", " / "));
 			}
 			return lines;
 		}
 
 		private static string TextOf(Component c)
 		{
-			if (c is TextMesh && ((TextMesh)c).GetComponent<Renderer>() is Renderer r && !r.enabled) return null;
-			if (c is TextMesh) return ((TextMesh)c).text;
-			if (c is GUIText) return ((GUIText)c).enabled ? ((GUIText)c).text : null;
+			if ((c is TextMesh || c is EasyFontTextMesh) && c.GetComponent<Renderer>() is Renderer r && !r.enabled) return null;
+			if (c is TextMesh) return ((TextMesh)c).color.a > 0 ? ((TextMesh)c).text : null;
+			if (c is GUIText) return ((GUIText)c).enabled && ((GUIText)c).color.a > 0 ? ((GUIText)c).text : null;
 			if (c is EasyFontTextMesh) return ((EasyFontTextMesh)c).Text;
 			if (c is Text) return ((Text)c).text;
 			return null;

@@ -13,7 +13,7 @@ using UnityEngine.UI;
 public class AccessoriesController : EventDispatcher
 {
 	private const string ACCESSORY_SELECTED = "accesorySelected";
-	private const string SCREEN_ID = "Customization";
+	private const string SCREEN_ID = StringsManager.ScreenIds.PLAY_SCREEN;
 	private const string ACCESSORIES_PATH = "prefabs/Accessories/Accessory_";
 	private const string THUMBNAILS_PATH = "textures/Accessories/Accessory_";
 	private const float THUMBNAIL_X_OFFSET = 77.5f;
@@ -40,6 +40,12 @@ public class AccessoriesController : EventDispatcher
 	private Transform sheet;
 	[SerializeField]
 	private GameObject scrollPanel;
+	/// <summary>
+	/// The panel shown while choosing; PlayScreen itself turns this object off and on around each
+	/// question.
+	/// </summary>
+	[SerializeField]
+	private GameObject popup;
 
 	private Player player;
 	private string currentType;
@@ -48,7 +54,7 @@ public class AccessoriesController : EventDispatcher
 	public void ShowCategories(Player player)
 	{
 		this.player = player;
-		this.gameObject.SetActive(true);
+		this.popup.SetActive(true);
 
 		Dictionary<string, string> texts = ConfigTrivial.Instance.StringsManager.GetData(FenteVioManager.Instance.GetLanguageStr(), SCREEN_ID);
 		this.title.text = texts[StringsManager.Customization.ACCESSORIES];
@@ -104,7 +110,7 @@ public class AccessoriesController : EventDispatcher
 	{
 		this.player.GetAvatar().SetAccessory(this.currentType, id);
 		ClearThumbnails();
-		this.gameObject.SetActive(false);
+		this.popup.SetActive(false);
 		dispatch(ACCESSORY_SELECTED, id);
 	}
 

@@ -55,9 +55,9 @@ public class MenuGallery : MenuCommon {
 	private static readonly float BG_Y_BOTTOM = -6.3f;
 	private static readonly float IMG_Y_BOTTOM = -5.13f;
 	private static readonly float TXT_Y_BOTTOM = -5.35f;
-	private static readonly float BG_X_LEFT = -2.40f; 
-	private static readonly float IMG_X_LEFT = -2.15f; 
-	private static readonly float TXT_X_LEFT = -2.15f;
+	private static readonly float BG_X_LEFT = -9.20f; 
+	private static readonly float IMG_X_LEFT = -8.95f; 
+	private static readonly float TXT_X_LEFT = -8.95f;
 	private static readonly float BG_X_MIDDLE = -2.75f;
 	private static readonly float IMG_X_MIDDLE = -2.52f;
 	private static readonly float TXT_X_MIDDLE = -2.52f;
@@ -405,7 +405,7 @@ public class MenuGallery : MenuCommon {
 	protected override void InteractiveControl(Vector3 position) {
 
 		//exit 
-		if ( CheckBackButtonTouched( position, manager.Descriptor.LevelHomeMenu ) ) {
+		if ( CheckBackButtonTouched( position, manager.Descriptor.LevelHomeMenu ) && mBgs != null ) {
 			foreach (GameObject lBg in mBgs) {
 				VisibilityItems.HideFade (lBg, FenteVioManager.FadeTransitionTime, 0);
 			}

@@ -37,7 +37,7 @@ public class PlaceAlign: MonoBehaviour
 		switch(align)
 		{
 		case TypeAlign.TopLeft: typeCamera = "TopLeft";break;
-		case TypeAlign.MiddleLeft: typeCamera = "MiddleRight";break;
+		case TypeAlign.MiddleLeft: typeCamera = "MiddleLeft";break;
 		case TypeAlign.BottomLeft: typeCamera = "BottomLeft";break;
 
 		case TypeAlign.TopRight: typeCamera = "TopRight";break;

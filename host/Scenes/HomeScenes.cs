@@ -11,64 +11,74 @@ namespace Host
 	public static partial class Scenes
 	{
 		[Scene("TaleHomeMenu")]
-		private static void TaleHomeMenu()
+		private static void TaleHomeMenu() { HomeMenuBuilder.Scene(); }
+
+		/// <summary>The click sound every menu plays (SLButtonClickSound keeps one across scenes).</summary>
+		[Prefab("prefabs/UI_ButtonClickSound")]
+		private static GameObject UI_ButtonClickSound() { return HomeMenuBuilder.ButtonClickSound(); }
+	}
+
+	/// <summary>The home menu's objects (its own class, so its small makers clash with no other scene's).</summary>
+	internal static class HomeMenuBuilder
+	{
+		public static void Scene()
 		{
 			// Background, title and the play button (world objects).
 			Faded(Shown(Build.Object("BgImage", null, 0, 0, 5), 13.4f, 10f));
 			GameObject title = Faded(Shown(Build.Object("TitleImage", null, 0, 2.8f), 8f, 2.5f));
-			GameObject play = Faded(Build.Box("ButtonPlay", null, 0, -0.5f, 3.5f, 1.6f));
-			Label("TextPlay", play, 0.5f, 0.43f, TextAnchor.MiddleCenter);
-			GameObject free = Faded(Gui("Free", null, 0.75f, 0.85f, 120, 60));
+			GameObject play = Faded(Build.Box("ButtonPlay", null, 0, -2.4f, 3.5f, 1.4f));
+			Label("TextPlay", play, 0.5f, 0.26f, TextAnchor.MiddleCenter);
+			GUITexture free = Faded(Build.Gui("Free", null, 0.75f, 0.85f, 120, 60));
 
 			// Home buttons round the edges, each with its label below it.
-			GUITexture language = Faded(Gui("ButtonLanguage", null, 0.1f, 0.12f, 96, 96));
+			GUITexture language = Faded(Build.Gui("ButtonLanguage", null, 0.1f, 0.12f, 96, 96));
 			Label("TextLanguage", language.gameObject, 0.1f, 0.04f, TextAnchor.MiddleCenter);
-			GUITexture settings = Faded(Gui("ButtonSettings", null, 0.25f, 0.12f, 96, 96));
+			GUITexture settings = Faded(Build.Gui("ButtonSettings", null, 0.25f, 0.12f, 96, 96));
 			Faded(Label("TextSettings", settings.gameObject, 0.25f, 0.04f, TextAnchor.MiddleCenter));
-			GUITexture ranking = Faded(Gui("ButtonRanking", null, 0.75f, 0.12f, 96, 96));
+			GUITexture ranking = Faded(Build.Gui("ButtonRanking", null, 0.75f, 0.12f, 96, 96));
 			Faded(Label("TextRanking", ranking.gameObject, 0.75f, 0.04f, TextAnchor.MiddleCenter));
-			GUITexture info = Faded(Gui("ButtonInfo", null, 0.9f, 0.12f, 96, 96));
-			GUITexture bgSocial = Faded(Gui("BgSocial", null, 0.5f, 0.1f, 220, 90));
-			GUITexture shareEmail = Faded(Gui("ButtonShareEmail", null, 0.45f, 0.1f, 64, 64));
-			GUITexture shareReview = Faded(Gui("ButtonShareReview", null, 0.55f, 0.1f, 64, 64));
-			GUITexture gallery = Faded(Gui("ButtonGallery", null, 0.9f, 0.85f, 120, 120));
-			GUITexture galleryOn = Faded(Gui("ButtonGalleryOn", null, 0.9f, 0.85f, 120, 120));
-			GUIText textGallery = Faded(Label("TextGallery", null, 0.9f, 0.74f, TextAnchor.MiddleCenter));
-			GUITexture exit = Faded(Gui("ButtonExit", null, 0.06f, 0.92f, 64, 64));
-			GUITexture blackVeil = Faded(Gui("BlackVeil", null, 0.5f, 0.5f, 1024, 768));
+			GUITexture info = Faded(Build.Gui("ButtonInfo", null, 0.9f, 0.12f, 96, 96));
+			GUITexture bgSocial = Faded(Build.Gui("BgSocial", null, 0.5f, 0.1f, 220, 90));
+			GUITexture shareEmail = Faded(Build.Gui("ButtonShareEmail", null, 0.45f, 0.1f, 64, 64));
+			GUITexture shareReview = Faded(Build.Gui("ButtonShareReview", null, 0.55f, 0.1f, 64, 64));
+			GUITexture gallery = Faded(Build.Gui("ButtonGallery", null, 0.9f, 0.8f, 120, 120));
+			GUITexture galleryOn = Faded(Build.Gui("ButtonGalleryOn", null, 0.9f, 0.8f, 120, 120));
+			GUIText textGallery = Faded(Label("TextGallery", null, 0.9f, 0.69f, TextAnchor.MiddleCenter));
+			GUITexture exit = Faded(Build.Gui("ButtonExit", null, 0.06f, 0.92f, 64, 64));
+			GUITexture blackVeil = Faded(Build.Gui("BlackVeil", null, 0.5f, 0.5f, 1024, 768));
 
 			// Language popup: the items share the popup's position so the tick can be placed
 			// from their pixel rectangles.
-			GUITexture popupLanguage = Faded(Gui("PopupLanguage", null, 0.5f, 0.5f, 400, 360));
+			GUITexture popupLanguage = Faded(Build.Gui("PopupLanguage", null, 0.5f, 0.5f, 400, 360));
 			Label("TextPopUpLanguage", null, 0.5f, 0.72f, TextAnchor.MiddleCenter);
-			GUITexture closePopup = Inset(Gui("ButtonClosePopup", null), 150, 130, 48, 48);
+			GUITexture closePopup = Inset(Build.Gui("ButtonClosePopup", null), 150, 130, 48, 48);
 			GUIElement[] languageItems = new GUIElement[]
 			{
 				LanguageItemAt("LanguageSpanish", LanguageItem.Language.Spanish, 60),
 				LanguageItemAt("LanguageEnglish", LanguageItem.Language.English, 0),
 				LanguageItemAt("LanguageFrench", LanguageItem.Language.French, -60)
 			};
-			GUITexture tick = Inset(Gui("TickSelectorLanguage", null), 0, 0, 40, 40);
+			GUITexture tick = Inset(Build.Gui("TickSelectorLanguage", null), 0, 0, 40, 40);
 
 			// Settings popup.
-			GUITexture popupSettings = Faded(Gui("PopUpSettings", null, 0.5f, 0.5f, 420, 300));
-			GUITexture buttonMusic = Faded(Inset(Gui("ButtonMusic", null), -170, 30, 64, 64));
+			GUITexture popupSettings = Faded(Build.Gui("PopUpSettings", null, 0.5f, 0.5f, 420, 300));
+			GUITexture buttonMusic = Faded(Inset(Build.Gui("ButtonMusic", null), -170, 30, 64, 64));
 			GUIText textMusic = Faded(Label("TextMusic", null, 0.5f, 0.5f, TextAnchor.UpperLeft));
 			textMusic.pixelOffset = new Vector2(-90, 62);
-			GUITexture musicOn = Faded(Inset(Gui("MusicOn", null), -162, 38, 48, 48));
-			GUITexture buttonSounds = Faded(Inset(Gui("ButtonSounds", null), -170, -60, 64, 64));
+			GUITexture musicOn = Faded(Inset(Build.Gui("MusicOn", null), -162, 38, 48, 48));
+			GUITexture buttonSounds = Faded(Inset(Build.Gui("ButtonSounds", null), -170, -60, 64, 64));
 			// MenuHome holds it as TextSounds; SCTextUI finds it by the name "TextSound".
 			GUIText textSounds = Faded(Label("TextSound", null, 0.5f, 0.5f, TextAnchor.UpperLeft));
 			textSounds.pixelOffset = new Vector2(-90, -28);
-			GUITexture soundsOn = Faded(Inset(Gui("SoundsOn", null), -162, -52, 48, 48));
-			GUITexture closeSettings = Faded(Inset(Gui("ButtonCloseSettings", null), 160, 100, 48, 48));
+			GUITexture soundsOn = Faded(Inset(Build.Gui("SoundsOn", null), -162, -52, 48, 48));
+			GUITexture closeSettings = Faded(Inset(Build.Gui("ButtonCloseSettings", null), 160, 100, 48, 48));
 
 			// The music the menu plays (its source plays on awake, looping).
 			GameObject music = Build.Object("UI_TaleMusic");
 			AudioSource musicSource = music.AddComponent<AudioSource>();
 			musicSource.clip = Resources.Load("sounds/music_tale_theme") as AudioClip;
 			musicSource.loop = true;
-			music.AddComponent<SLTaleMusic>().menuVolume = 0.6f;
+			music.AddComponent<SLTaleMusic>();
 			musicSource.Play();
 
 			ParentalCheck();
@@ -77,7 +87,7 @@ namespace Host
 			menu.BgCommon = Asset("BgCommon", BgCommon).transform;
 			menu.BlackVeil = blackVeil;
 			menu.TitleImage = title;
-			menu.Free = free;
+			menu.Free = free.gameObject;
 			menu.EnFrImage = new Texture2D(1, 1) { name = "TitleEnFr" };
 			menu.EsImage = new Texture2D(1, 1) { name = "TitleEs" };
 			menu.ButtonPlay = play.GetComponent<Collider>();
@@ -106,9 +116,7 @@ namespace Host
 			menu.ButtonCloseSettings = closeSettings;
 		}
 
-		/// <summary>The click sound every menu plays (SLButtonClickSound keeps one across scenes).</summary>
-		[Prefab("prefabs/UI_ButtonClickSound")]
-		private static GameObject UI_ButtonClickSound()
+		public static GameObject ButtonClickSound()
 		{
 			GameObject go = new GameObject("UI_ButtonClickSound");
 			go.AddComponent<AudioSource>().clip = AudioClip.Create("button_click", 0f);
@@ -124,7 +132,7 @@ namespace Host
 		{
 			GameObject timerObject = Build.Object("Timer");
 			Timer timer = timerObject.AddComponent<Timer>();
-			Build.Set(timer, "textMesh", Asset("TextTime", () => AssetText("TextTime", 0.15f)).GetComponent<TextMesh>());
+			Build.Set(timer, "textMesh", Asset("TextTime", () => AssetText("TextTime", TextAnchor.UpperLeft)).GetComponent<TextMesh>());
 			Build.Set(timer, "totalSeconds", 20f);
 
 			GameObject go = Build.Object("SelectTextEngine");
@@ -133,23 +141,21 @@ namespace Host
 			Build.Set(engine, "timer", timer);
 			Build.Set(engine, "bgPopup", Asset("BgParentalPopup", () => AssetBox("BgParentalPopup", 9f, 6f, false)));
 			Build.Set(engine, "bgCloseButton", Asset("ButtonCloseParental", () => AssetBox("ButtonCloseParental", 0.8f, 0.8f, true)));
-			Build.Set(engine, "textMeshQuestion", Asset("TextQuestion", () => AssetText("TextQuestion", 0.15f)).GetComponent<TextMesh>());
-			Build.Set(engine, "textMeshAnswer", Asset("TextAnswer", () => AssetText("TextAnswer", 0.15f)).GetComponent<TextMesh>());
+			Build.Set(engine, "textMeshQuestion", Asset("TextQuestion", () => AssetText("TextQuestion", TextAnchor.UpperCenter)).GetComponent<TextMesh>());
+			Build.Set(engine, "textMeshAnswer", Asset("TextAnswer", () => AssetText("TextAnswer", TextAnchor.UpperLeft)).GetComponent<TextMesh>());
 			Build.Set(engine, "bgImage", Asset("BgAnswer", () => AssetBox("BgAnswer", 2.2f, 1f, true)));
 			Build.Set(engine, "soundTouched", AudioClip.Create("answer_right", 0f));
 		}
 
-		/// <summary>The star particles MenuCommon lays over the menu as it leaves.</summary>
+		/// <summary>The star particles MenuCommon lays over the menu (only copied and faded here).</summary>
 		private static GameObject BgCommon()
 		{
-			GameObject go = new GameObject("BgCommon");
-			Faded(Shown(Build.Object("Stars", go), 13.4f, 10f));
-			return go;
+			return new GameObject("BgCommon");
 		}
 
 		private static GUITexture LanguageItemAt(string name, LanguageItem.Language language, float y)
 		{
-			GUITexture item = Faded(Inset(Gui(name, null), -60, y, 160, 50));
+			GUITexture item = Faded(Inset(Build.Gui(name, null), -60, y, 160, 50));
 			item.gameObject.AddComponent<LanguageItem>().SelectedLanguage = language;
 			return item;
 		}
@@ -165,29 +171,34 @@ namespace Host
 			return (GameObject)Resources.Load(path);
 		}
 
+		/// <summary>A shape whose origin is its top-left corner (the pivot the engines place by).</summary>
 		private static GameObject AssetBox(string name, float w, float h, bool collider)
 		{
 			GameObject go = new GameObject(name);
-			go.AddComponent<MeshRenderer>().size = new Vector3(w, h, 0);
-			if (collider) go.AddComponent<BoxCollider>().size = new Vector3(w, h, 0);
+			Mesh mesh = new Mesh();
+			mesh.vertices = new Vector3[] { new Vector3(0, 0, 0), new Vector3(w, 0, 0), new Vector3(0, -h, 0), new Vector3(w, -h, 0) };
+			go.AddComponent<MeshFilter>().mesh = mesh;
+			go.AddComponent<MeshRenderer>();
+			if (collider)
+			{
+				BoxCollider box = go.AddComponent<BoxCollider>();
+				box.size = new Vector3(w, h, 0);
+				box.center = new Vector3(w / 2, -h / 2, 0);
+			}
 			go.AddComponent<SCFade>();
 			return go;
 		}
 
-		/// <summary>A text template, hidden until a fade shows its copy; with a collider to size.</summary>
-		private static GameObject AssetText(string name, float characterSize)
+		/// <summary>A text template, hidden until a fade shows its copy.</summary>
+		private static GameObject AssetText(string name, TextAnchor anchor)
 		{
 			GameObject go = new GameObject(name);
 			go.AddComponent<MeshRenderer>().enabled = false;
-			go.AddComponent<TextMesh>().characterSize = characterSize;
-			go.AddComponent<BoxCollider>();
+			TextMesh text = go.AddComponent<TextMesh>();
+			text.characterSize = 0.15f;
+			text.anchor = anchor;
 			go.AddComponent<SCFade>();
 			return go;
-		}
-
-		private static GUITexture Gui(string name, GameObject parent, float vx = 0.5f, float vy = 0.5f, float w = 100, float h = 100)
-		{
-			return Build.Gui(name, parent, vx, vy, w, h);
 		}
 
 		/// <summary>Puts a GUI texture's pixel rectangle at (x, y) from its position (bottom-left corner).</summary>

@@ -13,13 +13,13 @@ namespace Host
 		[Scene("TaleChooseInfo")]
 		private static void TaleChooseInfo()
 		{
-			Faded(Build.Gui("BtnBack", null, 0.07f, 0.9f, 80, 80).gameObject);
+			InfoFaded(Build.Gui("BtnBack", null, 0.07f, 0.9f, 80, 80).gameObject);
 			InfoLabel("TextTitleChooseInfo", 0.5f, 0.95f, 40, TextAnchor.UpperCenter);
 			float y = 0.65f;
 			foreach (string choice in new string[] { "ForParents", "Instructions", "Credits" })
 			{
-				Faded(Build.Gui("Btn" + choice, null, 0.5f, y, 360, 100).gameObject);
-				Faded(InfoLabel("Text" + choice, 0.5f, y, 28, TextAnchor.MiddleCenter).gameObject);
+				InfoFaded(Build.Gui("Btn" + choice, null, 0.5f, y, 360, 100).gameObject);
+				InfoFaded(InfoLabel("Text" + choice, 0.5f, y, 28, TextAnchor.MiddleCenter).gameObject);
 				y -= 0.2f;
 			}
 			Build.Object("TaleChooseInfo").AddComponent<MenuChooseInfo>();
@@ -36,7 +36,7 @@ namespace Host
 			menu.Screens = new GameObject[] { screen };
 			menu.BackgroundOccluders = new GameObject[0];
 			menu.ButtonHome = Build.Gui("ButtonHome", null, 0.07f, 0.9f, 80, 80);
-			menu.TextForParents = ScrollText(screen);
+			menu.TextForParents = InfoScrollText(screen);
 		}
 
 		[Scene("TaleInstructions")]
@@ -51,10 +51,10 @@ namespace Host
 			menu.BackgroundOccluders = new GameObject[0];
 			menu.ButtonHome = Build.Gui("ButtonHome", null, 0.07f, 0.9f, 80, 80);
 			menu.ButtonNav = Build.Gui("ButtonNav", null, 0.93f, 0.9f, 80, 80);
-			menu.TextInstructions = ScrollText(screen);
+			menu.TextInstructions = InfoScrollText(screen);
 			// The narration clips by language slot: Spanish, English, French.
 			menu.FinalClips = new AudioClip[] { AudioClip.Create("instructions_es", 0f), AudioClip.Create("instructions_en", 0f), AudioClip.Create("instructions_fr", 0f) };
-			// The tale music plays on from the home menu; started here directly, the scene has its own.
+			// The tale music object, whose menu volume the home button restores (unless one was kept).
 			if (GameObject.Find("UI_TaleMusic") == null)
 			{
 				GameObject music = Build.Object("UI_TaleMusic");
@@ -77,17 +77,18 @@ namespace Host
 			menu.Screens = new GameObject[] { screen };
 			menu.BackgroundOccluders = new GameObject[0];
 			menu.ButtonClose = Build.Gui("ButtonClose", null, 0.07f, 0.9f, 80, 80);
-			menu.TextCredits = ScrollText(screen);
-			// The illustrator's portrait sits beside his heading: line 23 of the wrapped credits in
-			// Spanish, 24 in English and French (the psychologist's heading takes two lines there),
-			// in the offsets' units of text lines times line spacing (here 0.32 units a line).
+			menu.TextCredits = InfoScrollText(screen);
+			// The illustrator's portrait sits beside his heading and name: their lines start at line 28
+			// of the wrapped credits in Spanish and 29 in English and French (the psychologist's
+			// heading takes two lines there). Offsets are in units (lines times 0.32, the line
+			// height; line spacing 1), by language slot: Spanish, English, French.
 			// The credits name no writer, so the writer's portrait is not used and goes.
 			menu.UsesIllustratorPortrait = true;
-			menu.IllustratorImgOffset = new float[] { 23 * 0.32f, 24 * 0.32f, 24 * 0.32f };
+			menu.IllustratorImgOffset = new float[] { 29 * 0.32f, 30 * 0.32f, 30 * 0.32f };
 			menu.UsesWriterPortrait = false;
 			menu.WriterImgOffset = new float[] { 0f, 0f, 0f };
-			Portrait("SpriteIllustrator", menu.TextCredits.gameObject);
-			Portrait("SpriteWriter", menu.TextCredits.gameObject);
+			InfoPortrait("SpriteIllustrator", menu.TextCredits.gameObject);
+			InfoPortrait("SpriteWriter", menu.TextCredits.gameObject);
 		}
 
 		/// <summary>"Screen01": the drag area in front of the text and the ScrollBounds window.</summary>
@@ -102,7 +103,7 @@ namespace Host
 		}
 
 		/// <summary>The scrolling text: anchored at its top centre, 0.16 units a character, 0.32 a line.</summary>
-		private static TextMesh ScrollText(GameObject screen)
+		private static TextMesh InfoScrollText(GameObject screen)
 		{
 			TextMesh text = Build.Text("ScrollText", screen, 0f, -7f);
 			text.transform.localPosition = new Vector3(0f, -7f, -1f);
@@ -111,7 +112,7 @@ namespace Host
 			return text;
 		}
 
-		private static void Portrait(string name, GameObject text)
+		private static void InfoPortrait(string name, GameObject text)
 		{
 			GameObject portrait = Build.Object(name, text, 3.5f, 0f, -0.1f);
 			portrait.AddComponent<SpriteRenderer>().size = new Vector3(1.2f, 1.2f, 0f);
@@ -126,7 +127,7 @@ namespace Host
 			return text;
 		}
 
-		private static void Faded(GameObject go)
+		private static void InfoFaded(GameObject go)
 		{
 			go.AddComponent<SCFade>();
 		}

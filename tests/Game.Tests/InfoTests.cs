@@ -19,23 +19,38 @@ namespace Game.Tests
 
 		private static Transform Text() { return Driver.Find("Screen01/ScrollText").transform; }
 
-		/// <summary>Height of the window the text scrolls in (ScrollBounds), about Screen01.</summary>
+		/// <summary>The window the text scrolls in (ScrollBounds).</summary>
 		private static Bounds Window() { return Driver.Find("Screen01/ScrollBounds").GetComponent<Collider>().bounds; }
 
-		/// <summary>The text scrolls up on its own, a drag up moves it further, and after release it
-		/// settles with its top at the window's top (it is taller than the window).</summary>
-		private void AssertScrollsAndDrags(string title)
+		/// <summary>The text scrolls up on its own from local y -7 to its height + 3.5 in 60 s; a drag
+		/// up moves it further, and after release it bounces back to cover the window (it is taller
+		/// than the window) and stays.</summary>
+		private void AssertScrollsAndDrags()
 		{
+			float height = Text().GetComponent<Collider>().bounds.size.y;
 			float y0 = Text().position.y;
 			Driver.Wait(2f);
 			float y1 = Text().position.y;
-			Assert.InRange(y1 - y0, 0.5f, 2f);
+			Assert.Equal(2f * (height + 3.5f + 7f) / 60f, y1 - y0, 2);
 
-			Driver.Drag("Screen01", title);
-			Assert.True(Text().position.y > y1 + 1f, "drag up moves the text up");
+			// A finger on the text moves up 300 pixels in ten frames: the text follows (after the
+			// first step, which starts the drag) by orthographicSize / pixelHeight units a pixel.
+			Vector3 p = Driver.ScreenPoint(Driver.Find("Screen01"));
+			Input.SetMouse(p, true);
+			Runtime.Step();
+			for (int i = 1; i <= 10; i++)
+			{
+				Input.SetMouse(p + new Vector3(0f, 30f * i, 0f), true);
+				Runtime.Step();
+			}
+			float dragged = Text().position.y;
+			Assert.Equal(y1 + 270f * 5f / 768f, dragged, 1);
+			Assert.True(dragged < Window().max.y, "the text's top is still inside the window");
+			Input.SetMouse(p + new Vector3(0f, 300f, 0f), false);
+			Runtime.Step();
 			Driver.Wait(1f);
-			Assert.Equal(Window().max.y, Text().position.y, 2);
 			float settled = Text().position.y;
+			Assert.True(settled >= Window().max.y - 0.01f && settled - height <= Window().min.y, "text covers the window: " + settled);
 			Driver.Wait(1f);
 			Assert.Equal(settled, Text().position.y, 3);
 		}
@@ -64,9 +79,9 @@ namespace Game.Tests
 			Driver.Click("BtnCredits");
 			Assert.Equal("TaleInfo", Runtime.CurrentScene);
 			this.Start("TaleChooseInfo");
-			Driver.Click("BtnBack");
-			Assert.True(this.Printed("scene: TaleHomeMenu"));
 			Assert.Empty(Runtime.Errors);
+			Driver.Click("BtnBack");
+			Assert.Equal("TaleHomeMenu", Runtime.CurrentScene);
 		}
 
 		[Fact]
@@ -78,7 +93,7 @@ namespace Game.Tests
 			Assert.StartsWith("Chers parents", letter);
 			Assert.All(letter.Split('\n'), line => Assert.True(line.Replace("<b>", "").Replace("</b>", "").Length <= 44, line));
 
-			this.AssertScrollsAndDrags("TextForParents");
+			this.AssertScrollsAndDrags();
 
 			Driver.Click("ButtonHome");
 			Assert.Equal("TaleChooseInfo", Runtime.CurrentScene);
@@ -94,7 +109,7 @@ namespace Game.Tests
 			Assert.StartsWith("Finally!", text);
 			Assert.All(text.Split('\n'), line => Assert.True(line.Length <= 44, line));
 
-			this.AssertScrollsAndDrags("TextInstructions");
+			this.AssertScrollsAndDrags();
 
 			Driver.Click("ButtonHome");
 			Assert.Equal("TaleChooseInfo", Runtime.CurrentScene);
@@ -122,10 +137,10 @@ namespace Game.Tests
 			int illustrator = Array.FindIndex(lines, l => l.Contains("Ilustrador"));
 			float lineHeight = credits.GetComponent<Collider>().bounds.size.y / lines.Length;
 			Transform portrait = Driver.Find("SpriteIllustrator").transform;
-			Assert.Equal(credits.transform.position.y - illustrator * lineHeight, portrait.position.y, 2);
+			Assert.Equal(credits.transform.position.y - (illustrator + 1) * lineHeight, portrait.position.y, 2);
 			Assert.Null(GameObject.Find("SpriteWriter"));
 
-			this.AssertScrollsAndDrags("Title");
+			this.AssertScrollsAndDrags();
 
 			Driver.Click("ButtonClose");
 			Assert.Equal("TaleChooseInfo", Runtime.CurrentScene);

@@ -9,17 +9,16 @@ namespace Game.Tests
 {
 	public class SetupTests : GameTest
 	{
-		/// <summary>The players the play scene finds when it loads (a stand-in for it, so only the hand-over is seen).</summary>
-		private List<Player> playersAtPlay;
-
 		private void StartSetup()
 		{
 			Start("MenuConfigPlayers");
-			Runtime.RegisterScene("PlayScreen", () => this.playersAtPlay = new List<Player>(ConfigTrivial.Instance.PlayerList));
 			Driver.Wait(1f);
 		}
 
-		/// <summary>Fills in the form for one player and confirms it, then waits for the next panel to go.</summary>
+		/// <summary>
+		/// Fills in the form for one player and confirms it, then waits for the next panel to go. The
+		/// age pager keeps the last player's range, so olderClicks counts from there.
+		/// </summary>
 		private void EnterPlayer(string name, int olderClicks, int avatarClicks)
 		{
 			Driver.Type(name);
@@ -43,7 +42,7 @@ namespace Game.Tests
 			Driver.Click("NumPlayerNextButton");
 			Driver.Wait(1.5f);
 			EnterPlayer("Ana", 1, 1);
-			EnterPlayer("Ben", 2, 0);
+			EnterPlayer("Ben", 1, 0);
 			Assert.Equal(new[] { "Name: Ana", "Name: Ben" }, ListedNames());
 
 			Driver.Click("ListPlayerNextButton");
@@ -51,15 +50,16 @@ namespace Game.Tests
 
 			Assert.True(Printed("scene: LoadingScene"));
 			Assert.Equal("PlayScreen", Runtime.CurrentScene);
-			Assert.Equal(2, this.playersAtPlay.Count);
-			Assert.Equal("Ana", this.playersAtPlay[0].GetPlayerName());
-			Assert.Equal(ConfigTrivial.AGE_5_6, this.playersAtPlay[0].GetAgeRange());
-			Assert.Equal(2, this.playersAtPlay[0].GetIdAvatar());
-			Assert.Equal(2, this.playersAtPlay[0].GetAvatar().GetAvatarProfile());
-			Assert.Equal("Ben", this.playersAtPlay[1].GetPlayerName());
-			Assert.Equal(ConfigTrivial.AGE_7_8, this.playersAtPlay[1].GetAgeRange());
-			Assert.Equal(1, this.playersAtPlay[1].GetIdAvatar());
-			Assert.Equal(1, this.playersAtPlay[1].GetAvatar().GetAvatarProfile());
+			List<Player> players = ConfigTrivial.Instance.PlayerList;
+			Assert.Equal(2, players.Count);
+			Assert.Equal("Ana", players[0].GetPlayerName());
+			Assert.Equal(ConfigTrivial.AGE_5_6, players[0].GetAgeRange());
+			Assert.Equal(2, players[0].GetIdAvatar());
+			Assert.Equal(2, players[0].GetAvatar().GetAvatarProfile());
+			Assert.Equal("Ben", players[1].GetPlayerName());
+			Assert.Equal(ConfigTrivial.AGE_7_8, players[1].GetAgeRange());
+			Assert.Equal(1, players[1].GetIdAvatar());
+			Assert.Equal(1, players[1].GetAvatar().GetAvatarProfile());
 			Assert.Empty(Runtime.Errors);
 		}
 
@@ -71,6 +71,7 @@ namespace Game.Tests
 			Driver.Wait(1.5f);
 
 			Driver.Click("DataPlayerNextButton");
+			Driver.Wait(0.5f);
 			Assert.Equal(0f, GameObject.Find("ValidatorPanel").transform.position.x, 1);
 			Driver.Wait(3f);
 			Assert.Equal(21f, GameObject.Find("PlayersList").transform.position.x, 1);
@@ -100,7 +101,9 @@ namespace Game.Tests
 
 			Driver.Click("ListPlayerNextButton");
 			Driver.Wait(0.5f);
-			Assert.Equal(new[] { "Ben", "Cy" }, this.playersAtPlay.ConvertAll(p => p.GetPlayerName()));
+			Assert.Equal(new[] { "Ben", "Cy" }, ConfigTrivial.Instance.PlayerList.ConvertAll(p => p.GetPlayerName()));
+			// Ana's avatar went back to the scroll, so Cy gets it as the first one offered.
+			Assert.Equal(new[] { 2, 1 }, ConfigTrivial.Instance.PlayerList.ConvertAll(p => p.GetIdAvatar()));
 			Assert.Empty(Runtime.Errors);
 		}
 	}

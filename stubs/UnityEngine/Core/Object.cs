@@ -135,6 +135,8 @@ namespace UnityEngine
 			go.layer = src.layer;
 			go.activeSelfValue = src.activeSelf;
 			map[src] = go;
+			// A UI object's clone keeps a RectTransform, with its size.
+			if (src.transform is RectTransform) ((RectTransform)go.AddComponent(typeof(RectTransform))).sizeDelta = ((RectTransform)src.transform).sizeDelta;
 			map[src.transform] = go.transform;
 			go.transform.CopyLocalFrom(src.transform);
 			foreach (Component c in src.components)
