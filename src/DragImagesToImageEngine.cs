@@ -69,11 +69,7 @@ public class DragImagesToImageEngine : EngineCommon {
 		if (imageTarget != null) {
 			this.imageTarget = imageTarget;
 		}
-		// A value of 0 keeps the serialized idSuccess, so index 0 can only be chosen in the
-		// inspector.
-		if (idSuccess != 0) {
-			this.idSuccess = idSuccess;
-		}
+		this.idSuccess = idSuccess;
 		if (id != 0) {
 			this.id = id;
 		}

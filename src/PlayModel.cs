@@ -306,6 +306,7 @@ public class PlayModel : EventDispatcher
 
                 case State.Play:
                     LogState("PLAY STATE");
+                    isSuccess = false;
                     dispatch(ON_PLAY);
                     break;
 
@@ -633,8 +634,8 @@ public class PlayModel : EventDispatcher
     }
 
     /// <summary>
-    /// The engine's "success" or "failure" event must have fired before "closed", because isSuccess
-    /// keeps its last value otherwise.
+    /// The engine's "success" or "failure" event, if any, fires before "closed"; a question closed
+    /// with neither scores as not right.
     /// </summary>
     private void CompleteHidePopupTurn()
     {

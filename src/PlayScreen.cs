@@ -542,6 +542,7 @@ public class PlayScreen : InteractiveController
 				this.HideBgQuestion();
 
 				Dictionary<string, bool> dataResult = (Dictionary<string, bool>)e.data;
+				this.results = dataResult;
 
 				this.accessoriesPopup.gameObject.SetActive(true);
 				this.configTrivial.ChangeVolumeTheme(0.3f);

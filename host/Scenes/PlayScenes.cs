@@ -6,7 +6,7 @@
 // Layout in world units (camera x -6.67..6.67, y -5..5): the wheel at the top centre with its hint
 // to the right, the avatars on a row at y -3.3 (PositionsAvatars), the back button at the top
 // left; the popups wait off screen above (y 12 to 20) until their scripts move them in; the
-// accessory popup is uGUI, laid out in pixels, far off the world's screen.
+// accessory popup is uGUI over the top of the screen.
 // Question parts (popups, targets, images) are drawn from their top-left corner, as the engines'
 // layout reckons (x to the right, y down); avatars, platforms and halos from their centre.
 using UnityEngine;
@@ -250,24 +250,28 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The accessory popup (uGUI): the title, the head, eyes, hands and feet buttons, the row
-		/// the thumbnails go in, and the thumbnail model; the panel shows only while choosing.
+		/// The accessory popup (uGUI, laid out in screen pixels from the centre: the canvas is
+		/// scaled so that a pixel of it is a pixel of the screen): the title, the head, eyes, hands
+		/// and feet buttons and the row the thumbnails go in, above the wheel; the thumbnail model.
+		/// The panel shows only while choosing.
 		/// </summary>
 		private static AccessoriesController PlayAccessories()
 		{
-			GameObject root = PlayUi("CustomizationPopUp", null, 0, 2000);
+			GameObject root = PlayUi("CustomizationPopUp", null, 0, 0);
+			root.transform.position = new Vector3(0, 0, -6);
+			root.transform.localScale = Vector3.one * (10f / Screen.height);
 			GameObject panel = PlayUi("CustomizationPanel", root, 0, 0);
-			Text title = PlayUi("CustomizationTitle", panel, 0, 250).AddComponent<Text>();
+			Text title = PlayUi("CustomizationTitle", panel, 0, 350).AddComponent<Text>();
 			string[] names = { "BtnHeadCat", "BtnEyesCat", "BtnHandsCat", "BtnFeetCat" };
 			GameObject[] buttons = new GameObject[names.Length];
 			for (int i = 0; i < names.Length; i++)
 			{
-				buttons[i] = PlayUi(names[i], panel, -300 + 200 * i, 150);
+				buttons[i] = PlayUi(names[i], panel, -300 + 200 * i, 300);
 				buttons[i].AddComponent<Image>();
 				buttons[i].AddComponent<SheetSelectionClick>();
 				PlayUi(names[i] + "Lbl", buttons[i], 0, 0).AddComponent<Text>();
 			}
-			GameObject scrollPanel = PlayUi("AccessoriesScroll", panel, -400, -50);
+			GameObject scrollPanel = PlayUi("AccessoriesScroll", panel, -400, 220);
 			GameObject sheet = PlayUi("Sheet", panel, 0, 0);
 			sheet.AddComponent<Image>();
 			sheet.AddComponent<SheetSelection>();
@@ -423,12 +427,14 @@ namespace Host
 		private static GameObject PlayImageTemplate()
 		{
 			GameObject image = PlaySprite("ImageTemplate", null, 0, 0, 2f, 2f, 0, true, true);
+			// Deep, as the engines' texts (Z_SIZE_COLLIDER): a picture dragged in front of another meets it.
+			image.GetComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
 			image.AddComponent<TBDragToMove>();
 			return image;
 		}
 
 		[Prefab(PlayParts + "SampleImageTemplate")]
-		private static GameObject PlaySampleImageTemplate() { return PlaySprite("SampleImageTemplate", null, 0, 0, 4f, 3f, 0, false, true); }
+		private static GameObject PlaySampleImageTemplate() { return PlaySprite("SampleImageTemplate", null, 0, 0, 4f, 3f, 0, true, true); }
 
 		[Prefab(PlayParts + "TimerText")]
 		private static GameObject PlayTimerText()

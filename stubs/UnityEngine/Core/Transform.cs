@@ -47,6 +47,8 @@ namespace UnityEngine
 			localScaleValue = t.localScaleValue;
 			localEulerValue = t.localEulerValue;
 		}
+		/// <summary>Angles read back in [0, 360), as Unity gives them.</summary>
+		private static Vector3 Normalized(Vector3 e) { return new Vector3(Mathf.Repeat(e.x, 360), Mathf.Repeat(e.y, 360), Mathf.Repeat(e.z, 360)); }
 		private static float Div(float a, float b) { return Math.Abs(b) < 1e-9f ? a : a / b; }
 
 		public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
@@ -57,10 +59,10 @@ namespace UnityEngine
 		}
 		public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; } }
 		public Vector3 lossyScale { get { return parentValue == null ? localScaleValue : Vector3.Scale(parentValue.lossyScale, localScaleValue); } }
-		public Vector3 localEulerAngles { get { return localEulerValue; } set { localEulerValue = value; } }
+		public Vector3 localEulerAngles { get { return Normalized(localEulerValue); } set { localEulerValue = value; } }
 		public Vector3 eulerAngles
 		{
-			get { return parentValue == null ? localEulerValue : parentValue.eulerAngles + localEulerValue; }
+			get { return Normalized(parentValue == null ? localEulerValue : parentValue.eulerAngles + localEulerValue); }
 			set { localEulerValue = parentValue == null ? value : value - parentValue.eulerAngles; }
 		}
 		public Quaternion localRotation { get { return Quaternion.Euler(localEulerValue); } set { localEulerValue = value.eulerAngles; } }
