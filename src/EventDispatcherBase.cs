@@ -5,12 +5,23 @@ namespace PelriNia.Manager
 {
 	/// <summary>
 	/// The EventDispatcher surface for plain classes made with new: named events sent to the
-	/// listeners added for each name, the event's dispatcher being this object. A listener is kept
-	/// once per name, and removing matches by method and target.
+	/// listeners added for each name, the event's dispatcher being this object (or the component it
+	/// serves). A listener is kept once per name, and removing matches by method and target.
 	/// </summary>
 	public class EventDispatcherBase
 	{
 		private Dictionary<string, List<Delegate>> listeners = new Dictionary<string, List<Delegate>>();
+		private readonly object sender;
+
+		public EventDispatcherBase()
+		{
+			this.sender = this;
+		}
+
+		public EventDispatcherBase(object sender)
+		{
+			this.sender = sender;
+		}
 
 		public void addEventListener(string type, EventHandlerFunction listener)
 		{
@@ -48,7 +59,7 @@ namespace PelriNia.Manager
 			{
 				return;
 			}
-			CEvent e = new CEvent(this, data);
+			CEvent e = new CEvent(this.sender, data);
 			foreach (Delegate listener in list.ToArray())
 			{
 				if (listener is EventHandlerFunction)

@@ -53,15 +53,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ALanguageChosenComesBackAtTheNextLaunch()
+		public void TheSettingsChosenComeBackAtTheNextLaunch()
 		{
 			Launch();
 			Driver.Click("ButtonLanguage");
 			Driver.Click("LanguageFrench");
+			PlayerPrefs.SetInt("MUSIC_MODE", (int)FenteVioManager.MusicMode.MusicOff);
+			PlayerPrefs.SetInt("SOUNDS_MODE", (int)FenteVioManager.SoundsMode.SoundsOff);
 
 			Launch();
 
 			Assert.Equal("TaleHomeMenu", Runtime.CurrentScene);
+			Assert.Equal(FenteVioManager.MusicMode.MusicOff, FenteVioManager.Instance.Music);
+			Assert.Equal(FenteVioManager.SoundsMode.SoundsOff, FenteVioManager.Instance.Sounds);
 			Assert.Contains("TextSettings: Paramètres", Driver.Show());
 			Assert.Contains("TextPlay: JEUX", Driver.Show());
 			Assert.Equal("ButtonLangFr", Get<GUITexture>("ButtonLanguage").texture.name);
