@@ -24,10 +24,21 @@ namespace Host
 
 		public static void Wait(float seconds) { Runtime.Run(seconds); }
 
-		/// <summary>The active object of that name, else an inactive one (for error messages).</summary>
+		/// <summary>The active object of that name; "NAME#N" is the N-th of several (from 1, in scene order).</summary>
 		public static GameObject Find(string name)
 		{
-			GameObject go = GameObject.Find(name);
+			int hash = name.LastIndexOf('#');
+			int n;
+			GameObject go;
+			if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n))
+			{
+				string plain = name.Substring(0, hash);
+				go = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == plain).Skip(n - 1).FirstOrDefault();
+			}
+			else
+			{
+				go = GameObject.Find(name);
+			}
 			if (go == null) throw new ArgumentException("no active object named " + name);
 			return go;
 		}

@@ -403,7 +403,7 @@ namespace Host
 		{
 			GameObject text = PlayText("DragText", null, 0, 0, true).gameObject;
 			text.AddComponent<TBDragToMove>();
-			text.AddComponent<TransitionColor>();
+			Build.Set(text.AddComponent<TransitionColor>(), "secondColor", new Color(0.2f, 0.6f, 0.2f, 1f));
 			return text;
 		}
 

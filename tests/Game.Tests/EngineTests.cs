@@ -127,7 +127,11 @@ namespace Game.Tests
 			return Parts().First(go => go.name == "HollowBg(Clone)" && go.transform.position.x == x && go.transform.position.y == y);
 		}
 
-		/// <summary>Press on a word or picture, move it in steps onto the target, release there.</summary>
+		/// <summary>
+		/// Driver.Drag's press, moves and release, between parts found by what they show: the engines
+		/// give the copies of a template one name (the boxes, the gaps, the pictures), so a name cannot
+		/// tell the target apart.
+		/// </summary>
 		private static void DragOnto(GameObject item, GameObject target)
 		{
 			Vector3 a = Driver.ScreenPoint(item);
@@ -167,29 +171,29 @@ namespace Game.Tests
 		public void TouchColsTextsRightThenWrong()
 		{
 			StartGame();
-			Player ana = this.Ask("animals", 3);
+			Player first = this.Ask("animals", 3);
 			Assert.Equal("What does the cow say?", Driver.Find("QuestionText(Clone)").GetComponent<TextMesh>().text.Trim());
 			Driver.Click(Showing("Moo").name);
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Animals");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Animals");
 			NextTurn();
 
-			Player ben = this.Ask("animals", 3);
+			Player second = this.Ask("animals", 3);
 			Driver.Click(Showing("Woof").name);
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Animals");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Animals");
 		}
 
 		[Fact]
 		public void TouchRowsTextsRightThenWrong()
 		{
 			StartGame();
-			Player ana = this.Ask("music", 3);
+			Player first = this.Ask("music", 3);
 			Driver.Click(Showing("We sing it").name);
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Music");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Music");
 			NextTurn();
 
-			Player ben = this.Ask("music", 3);
+			Player second = this.Ask("music", 3);
 			Driver.Click(Showing("We eat it").name);
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Music");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Music");
 		}
 
 		/// <summary>The pictures have captions; a wrong tap first marks the right picture.</summary>
@@ -197,16 +201,16 @@ namespace Game.Tests
 		public void TouchColsImagesRightThenWrongMarksTheRightPicture()
 		{
 			StartGame();
-			Player ana = this.Ask("travels", 0);
+			Player first = this.Ask("travels", 0);
 			Bounds caption = Showing("Plane", true).GetComponent<Renderer>().bounds;
 			Bounds picture = Picture("plane").GetComponent<Renderer>().bounds;
 			Assert.InRange(caption.center.x, picture.min.x, picture.max.x);
 			Assert.True(caption.max.y <= picture.min.y);
 			Driver.Click(Picture("plane").name);
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Travels");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Travels");
 			NextTurn();
 
-			Player ben = this.Ask("travels", 0);
+			Player second = this.Ask("travels", 0);
 			GameObject plane = Picture("plane");
 			Driver.Click(Picture("car").name);
 			GameObject marker = Driver.Find("ImageCorrect(Clone)");
@@ -216,24 +220,24 @@ namespace Game.Tests
 			Assert.InRange(mark.center.x, under.min.x, under.max.x);
 			Assert.True(mark.max.y <= under.min.y);
 			Assert.Empty(this.heard);
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Travels");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Travels");
 		}
 
 		[Fact]
 		public void DragTextToTextRightThenWrong()
 		{
 			StartGame();
-			Player ana = this.Ask("letters", 1);
+			Player first = this.Ask("letters", 1);
 			foreach (string letter in new[] { "A", "B", "C" })
 			{
 				DragOnto(Showing(letter), Around(Showing(letter.ToLower(), true)));
 			}
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Letters");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Letters");
 			NextTurn();
 
-			Player ben = this.Ask("letters", 1);
+			Player second = this.Ask("letters", 1);
 			DragOnto(Showing("A"), Around(Showing("b", true)));
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Letters");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Letters");
 		}
 
 		/// <summary>A placed name goes under its picture and takes its colour.</summary>
@@ -241,24 +245,25 @@ namespace Game.Tests
 		public void DragTextToImageRightThenWrong()
 		{
 			StartGame();
-			Player ana = this.Ask("animals", 1);
+			Player first = this.Ask("animals", 1);
 			GameObject dog = Picture("dog");
 			GameObject name = Showing("Dog");
 			DragOnto(name, dog);
+			Driver.Wait(1f);
 			TransitionColor transition = name.GetComponent<TransitionColor>();
 			Color placed = (Color)typeof(TransitionColor).GetField("secondColor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(transition);
-			Assert.Equal(placed, name.GetComponent<TextMesh>().color);
+			Assert.Equal(placed.ToString(), name.GetComponent<TextMesh>().color.ToString());
 			Assert.False(name.GetComponent<TBDragToMove>().enabled);
 			Assert.InRange(name.GetComponent<Renderer>().bounds.center.x, dog.GetComponent<Renderer>().bounds.min.x, dog.GetComponent<Renderer>().bounds.max.x);
 			Assert.True(name.GetComponent<Renderer>().bounds.max.y < dog.GetComponent<Renderer>().bounds.min.y);
 			DragOnto(Showing("Cat"), Picture("cat"));
 			DragOnto(Showing("Cow"), Picture("cow"));
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Animals");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Animals");
 			NextTurn();
 
-			Player ben = this.Ask("animals", 1);
+			Player second = this.Ask("animals", 1);
 			DragOnto(Showing("Dog"), Picture("cat"));
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Animals");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Animals");
 		}
 
 		/// <summary>A food placed on its animal shows the reward picture over the animal.</summary>
@@ -266,7 +271,7 @@ namespace Game.Tests
 		public void DragImageToImageRightThenWrong()
 		{
 			StartGame();
-			Player ana = this.Ask("cooking", 1);
+			Player first = this.Ask("cooking", 1);
 			GameObject hen = Picture("hen");
 			DragOnto(Picture("egg"), hen);
 			Driver.Wait(1f);
@@ -275,12 +280,12 @@ namespace Game.Tests
 			Assert.True(reward.GetComponent<Renderer>().bounds.min.x < hen.GetComponent<Renderer>().bounds.max.x && reward.GetComponent<Renderer>().bounds.max.x > hen.GetComponent<Renderer>().bounds.min.x);
 			DragOnto(Picture("milk"), Picture("cow"));
 			DragOnto(Picture("honey"), Picture("bee"));
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Cooking");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Cooking");
 			NextTurn();
 
-			Player ben = this.Ask("cooking", 1);
+			Player second = this.Ask("cooking", 1);
 			DragOnto(Picture("egg"), Picture("cow"));
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Cooking");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Cooking");
 		}
 
 		/// <summary>One box per group, however many words go in it.</summary>
@@ -288,7 +293,7 @@ namespace Game.Tests
 		public void DragTextsToBoxRightThenWrong()
 		{
 			StartGame();
-			Player ana = this.Ask("cooking", 2);
+			Player first = this.Ask("cooking", 2);
 			Assert.Equal(2, Parts().Count(go => go.name == "BoxBg(Clone)"));
 			foreach (string food in new[] { "Apple", "Banana" })
 			{
@@ -298,26 +303,26 @@ namespace Game.Tests
 			{
 				DragOnto(Showing(food), Above(Showing("Vegetables", true)));
 			}
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Cooking");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Cooking");
 			NextTurn();
 
-			Player ben = this.Ask("cooking", 2);
+			Player second = this.Ask("cooking", 2);
 			DragOnto(Showing("Apple"), Above(Showing("Vegetables", true)));
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Cooking");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Cooking");
 		}
 
 		[Fact]
 		public void DragImagesToImageRightThenWrong()
 		{
 			StartGame();
-			Player ana = this.Ask("animals", 2);
+			Player first = this.Ask("animals", 2);
 			DragOnto(Picture("fish"), Picture("sea"));
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Animals");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Animals");
 			NextTurn();
 
-			Player ben = this.Ask("animals", 2);
+			Player second = this.Ask("animals", 2);
 			DragOnto(Picture("cat"), Picture("sea"));
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Animals");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Animals");
 		}
 
 		/// <summary>The engine is used again for a question whose first picture is the right one.</summary>
@@ -325,14 +330,14 @@ namespace Game.Tests
 		public void DragImagesToImageFirstPictureRightAfterAnotherQuestion()
 		{
 			StartGame();
-			Player ana = this.Ask("animals", 2);
+			Player first = this.Ask("animals", 2);
 			DragOnto(Picture("fish"), Picture("sea"));
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Animals");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Animals");
 			NextTurn();
 
-			Player ben = this.Ask("music", 4);
+			Player second = this.Ask("music", 4);
 			DragOnto(Picture("guitar"), Picture("child_guitar"));
-			this.AssertAnswered(ben, EngineCommon.SUCCESS, "Music");
+			this.AssertAnswered(second, EngineCommon.SUCCESS, "Music");
 		}
 
 		/// <summary>Each word has its gap in the picture and a decoy gap; a decoy fails the question.</summary>
@@ -340,15 +345,15 @@ namespace Game.Tests
 		public void DragTextsToImageWithHollowsRightThenDecoy()
 		{
 			StartGame();
-			Player ana = this.Ask("body", 0);
+			Player first = this.Ask("body", 0);
 			DragOnto(Showing("Eyes"), GapAt(-5, 1));
 			DragOnto(Showing("Mouth"), GapAt(-5, -1));
-			this.AssertAnswered(ana, EngineCommon.SUCCESS, "Body");
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Body");
 			NextTurn();
 
-			Player ben = this.Ask("body", 0);
+			Player second = this.Ask("body", 0);
 			DragOnto(Showing("Eyes"), GapAt(2, 1));
-			this.AssertAnswered(ben, EngineCommon.FAILURE, "Body");
+			this.AssertAnswered(second, EngineCommon.FAILURE, "Body");
 		}
 
 		/// <summary>Every engine: its question, the sound button says it again, the close button ends it with "closed" only.</summary>
@@ -365,7 +370,7 @@ namespace Game.Tests
 		public void SoundButtonRepeatsTheQuestionAndCloseButtonClosesIt(string category, int id)
 		{
 			StartGame();
-			Player ana = this.Ask(category, id);
+			Player first = this.Ask(category, id);
 			XmlDocument xml = new XmlDocument();
 			xml.LoadXml(Resources.Load<TextAsset>("xml/en/" + category + "_questions").text);
 			XmlNode question = xml.SelectSingleNode("engines/group[@age='" + ConfigTrivial.AGE_3_4 + "']/engine[@id='" + id + "']/params");
@@ -380,8 +385,8 @@ namespace Game.Tests
 			Driver.Click("BtnClose(Clone)");
 			Driver.Wait(2f);
 			Assert.Equal(new[] { EngineCommon.CLOSED }, this.heard);
-			Assert.Equal(0, ana.Score);
-			Assert.Empty(ana.Categories);
+			Assert.Equal(0, first.Score);
+			Assert.Empty(first.Categories);
 			this.AssertModelWentOn(false);
 			Assert.Null(GameObject.Find("BgPopup(Clone)"));
 			Assert.Empty(Runtime.Errors);
