@@ -74,6 +74,18 @@ namespace Host
 			Wait(0.5f);
 		}
 
+		/// <summary>Whether any of the object's box (its GUI rect, or its renderer's bounds) is on the screen.</summary>
+		private static bool Visible(GameObject go)
+		{
+			GUIElement gui = go.GetComponent<GUIElement>();
+			Renderer r = go.GetComponent<Renderer>();
+			if (gui == null && (r == null || r.bounds.size == Vector3.zero)) return OnScreen(ScreenPoint(go));
+			Rect rect = gui != null ? gui.GetScreenRect() : default(Rect);
+			Vector3 min = gui != null ? new Vector3(rect.xMin, rect.yMin, 0) : Camera.main.WorldToScreenPoint(r.bounds.min);
+			Vector3 max = gui != null ? new Vector3(rect.xMax, rect.yMax, 0) : Camera.main.WorldToScreenPoint(r.bounds.max);
+			return max.x >= 0 && min.x <= Screen.width && max.y >= 0 && min.y <= Screen.height;
+		}
+
 		private static bool OnScreen(Vector3 p) { return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; }
 
 		/// <summary>Press over one object, move in steps to the other, release there.</summary>
@@ -116,7 +128,7 @@ namespace Host
 			foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
 			{
 				string text = TextOf(c);
-				if (!string.IsNullOrEmpty(text) && (c is Text || OnScreen(ScreenPoint(c.gameObject)))) lines.Add(c.name + ": " + text.Replace("\n", " / "));
+				if (!string.IsNullOrEmpty(text) && (c is Text || Visible(c.gameObject))) lines.Add(c.name + ": " + text.Replace("\n", " / "));
 			}
 			return lines;
 		}
