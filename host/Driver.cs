@@ -89,10 +89,13 @@ namespace Host
 		private static bool OnScreen(Vector3 p) { return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; }
 
 		/// <summary>Press over one object, move in steps to the other, release there.</summary>
-		public static void Drag(string from, string to)
+		public static void Drag(string from, string to) { Drag(Find(from), Find(to)); }
+
+		/// <summary>The same between objects found otherwise (copies of a template share one name).</summary>
+		public static void Drag(GameObject from, GameObject to)
 		{
-			Vector3 a = ScreenPoint(Find(from));
-			Vector3 b = ScreenPoint(Find(to));
+			Vector3 a = ScreenPoint(from);
+			Vector3 b = ScreenPoint(to);
 			Input.SetMouse(a, true);
 			Runtime.Step();
 			for (int i = 1; i <= 10; i++)

@@ -99,17 +99,7 @@ namespace Host
 		/// <summary>A sprite drawn from its top-left corner that fades, with a collider over it if asked.</summary>
 		private static GameObject SentenceSprite(string name, float w, float h, bool collider)
 		{
-			GameObject go = Build.Object(name);
-			Mesh quad = new Mesh { name = name };
-			quad.vertices = new Vector3[] { new Vector3(0, 0, 0), new Vector3(w, 0, 0), new Vector3(0, -h, 0), new Vector3(w, -h, 0) };
-			go.AddComponent<MeshFilter>().mesh = quad;
-			go.AddComponent<MeshRenderer>();
-			if (collider)
-			{
-				BoxCollider box = go.AddComponent<BoxCollider>();
-				box.size = new Vector3(w, h, 0.2f);
-				box.center = new Vector3(w / 2, -h / 2, 0);
-			}
+			GameObject go = Build.Sprite(name, null, 0, 0, w, h, 0, collider);
 			go.AddComponent<SCFade>();
 			return go;
 		}

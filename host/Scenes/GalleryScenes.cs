@@ -30,7 +30,7 @@ namespace Host
 			GUIText loading = Faded(Label("TxtLoading", 0.5f, 0.45f, TextAnchor.MiddleCenter));
 			loading.text = "Loading...";
 
-			ParentalCheck();
+			HomeMenuBuilder.ParentalCheck();
 
 			MenuGallery menu = Build.Object("MenuGallery").AddComponent<MenuGallery>();
 			menu.CommonBg = Asset("CommonBg", () => AssetGui("CommonBg", 440, 408));
@@ -38,29 +38,6 @@ namespace Host
 			menu.CommonText = Asset("CommonText", AssetText);
 			menu.LoadingItems = new GameObject[] { loadingIcon.gameObject };
 			menu.TxtLoading = loading.gameObject;
-		}
-
-		/// <summary>
-		/// "SelectTextEngine": ParentalControl asks its question on the SelectTextEngine beside it,
-		/// answers side by side on tappable backgrounds, a close button and a countdown.
-		/// </summary>
-		private static void ParentalCheck()
-		{
-			GameObject timerObject = Build.Object("Timer");
-			Timer timer = timerObject.AddComponent<Timer>();
-			Build.Set(timer, "textMesh", Asset("TextTime", () => AssetTextMesh("TextTime", 0.15f)).GetComponent<TextMesh>());
-			Build.Set(timer, "totalSeconds", 20f);
-
-			GameObject go = Build.Object("SelectTextEngine");
-			SelectTextEngine engine = go.AddComponent<SelectTextEngine>();
-			go.AddComponent<ParentalControl>();
-			Build.Set(engine, "timer", timer);
-			Build.Set(engine, "bgPopup", Asset("BgParentalPopup", () => AssetBox("BgParentalPopup", 9f, 6f, false)));
-			Build.Set(engine, "bgCloseButton", Asset("ButtonCloseParental", () => AssetBox("ButtonCloseParental", 0.8f, 0.8f, true)));
-			Build.Set(engine, "textMeshQuestion", Asset("TextQuestion", () => AssetTextMesh("TextQuestion", 0.15f)).GetComponent<TextMesh>());
-			Build.Set(engine, "textMeshAnswer", Asset("TextAnswer", () => AssetTextMesh("TextAnswer", 0.15f)).GetComponent<TextMesh>());
-			Build.Set(engine, "bgImage", Asset("BgAnswer", () => AssetBox("BgAnswer", 2.2f, 1f, true)));
-			Build.Set(engine, "soundTouched", AudioClip.Create("answer_right", 0f));
 		}
 
 		/// <summary>
@@ -90,26 +67,6 @@ namespace Host
 			GameObject go = new GameObject("CommonText");
 			go.transform.position = new Vector3(0.5f, 0.5f, 0);
 			go.AddComponent<GUIText>().anchor = TextAnchor.UpperLeft;
-			go.AddComponent<SCFade>();
-			return go;
-		}
-
-		private static GameObject AssetBox(string name, float w, float h, bool collider)
-		{
-			GameObject go = new GameObject(name);
-			go.AddComponent<MeshRenderer>().size = new Vector3(w, h, 0);
-			if (collider) go.AddComponent<BoxCollider>().size = new Vector3(w, h, 0);
-			go.AddComponent<SCFade>();
-			return go;
-		}
-
-		/// <summary>A text template, hidden until a fade shows its copy; with a collider to size.</summary>
-		private static GameObject AssetTextMesh(string name, float characterSize)
-		{
-			GameObject go = new GameObject(name);
-			go.AddComponent<MeshRenderer>().enabled = false;
-			go.AddComponent<TextMesh>().characterSize = characterSize;
-			go.AddComponent<BoxCollider>();
 			go.AddComponent<SCFade>();
 			return go;
 		}

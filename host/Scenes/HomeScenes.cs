@@ -74,12 +74,7 @@ namespace Host
 			GUITexture closeSettings = Faded(Inset(Build.Gui("ButtonCloseSettings", null), 160, 100, 48, 48));
 
 			// The music the menu plays (its source plays on awake, looping).
-			GameObject music = Build.Object("UI_TaleMusic");
-			AudioSource musicSource = music.AddComponent<AudioSource>();
-			musicSource.clip = Resources.Load("sounds/music_tale_theme") as AudioClip;
-			musicSource.loop = true;
-			music.AddComponent<SLTaleMusic>();
-			musicSource.Play();
+			Build.TaleMusic();
 
 			ParentalCheck();
 
@@ -128,7 +123,7 @@ namespace Host
 		/// "SelectTextEngine": ParentalControl asks its question on the SelectTextEngine beside it,
 		/// answers side by side on tappable backgrounds, a close button and a countdown.
 		/// </summary>
-		private static void ParentalCheck()
+		public static void ParentalCheck()
 		{
 			GameObject timerObject = Build.Object("Timer");
 			Timer timer = timerObject.AddComponent<Timer>();
@@ -174,17 +169,7 @@ namespace Host
 		/// <summary>A shape whose origin is its top-left corner (the pivot the engines place by).</summary>
 		private static GameObject AssetBox(string name, float w, float h, bool collider)
 		{
-			GameObject go = new GameObject(name);
-			Mesh mesh = new Mesh();
-			mesh.vertices = new Vector3[] { new Vector3(0, 0, 0), new Vector3(w, 0, 0), new Vector3(0, -h, 0), new Vector3(w, -h, 0) };
-			go.AddComponent<MeshFilter>().mesh = mesh;
-			go.AddComponent<MeshRenderer>();
-			if (collider)
-			{
-				BoxCollider box = go.AddComponent<BoxCollider>();
-				box.size = new Vector3(w, h, 0);
-				box.center = new Vector3(w / 2, -h / 2, 0);
-			}
+			GameObject go = Build.Sprite(name, null, 0, 0, w, h, 0, collider);
 			go.AddComponent<SCFade>();
 			return go;
 		}

@@ -543,17 +543,7 @@ namespace Host
 		/// </summary>
 		private static GameObject PlaySprite(string name, GameObject parent, float x, float y, float w, float h, float z, bool collider, bool fade = false)
 		{
-			GameObject go = Build.Object(name, parent, x, y, z);
-			Mesh quad = new Mesh { name = name };
-			quad.vertices = new Vector3[] { new Vector3(0, 0, 0), new Vector3(w, 0, 0), new Vector3(0, -h, 0), new Vector3(w, -h, 0) };
-			go.AddComponent<MeshFilter>().mesh = quad;
-			go.AddComponent<MeshRenderer>();
-			if (collider)
-			{
-				BoxCollider box = go.AddComponent<BoxCollider>();
-				box.size = new Vector3(w, h, 0.2f);
-				box.center = new Vector3(w / 2, -h / 2, 0);
-			}
+			GameObject go = Build.Sprite(name, parent, x, y, w, h, z, collider);
 			if (fade) go.AddComponent<SCFade>();
 			return go;
 		}

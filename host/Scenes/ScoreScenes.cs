@@ -94,15 +94,7 @@ namespace Host
 			};
 
 			// The tale music: the winning jingle lowers it (started here directly, the scene has its own).
-			if (GameObject.Find("UI_TaleMusic") == null)
-			{
-				GameObject music = Build.Object("UI_TaleMusic");
-				AudioSource musicSource = music.AddComponent<AudioSource>();
-				musicSource.clip = Resources.Load("sounds/music_tale_theme") as AudioClip;
-				musicSource.loop = true;
-				music.AddComponent<SLTaleMusic>();
-				musicSource.Play();
-			}
+			Build.TaleMusic();
 
 			TrivialFinalScore menu = Build.Object("TrivialFinalScore").AddComponent<TrivialFinalScore>();
 			Build.Set(menu, "btnHome", btnHome);

@@ -128,24 +128,12 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Driver.Drag's press, moves and release, between parts found by what they show: the engines
-		/// give the copies of a template one name (the boxes, the gaps, the pictures), so a name cannot
-		/// tell the target apart.
+		/// Driver.Drag between parts found by what they show: the engines give the copies of a
+		/// template one name (the boxes, the gaps, the pictures), so a name cannot tell the target apart.
 		/// </summary>
 		private static void DragOnto(GameObject item, GameObject target)
 		{
-			Vector3 a = Driver.ScreenPoint(item);
-			Vector3 b = Driver.ScreenPoint(target);
-			Input.SetMouse(a, true);
-			Runtime.Step();
-			for (int i = 1; i <= 10; i++)
-			{
-				Input.SetMouse(Vector3.Lerp(a, b, i / 10f), true);
-				Runtime.Step();
-			}
-			Input.SetMouse(b, false);
-			Runtime.Step();
-			Driver.Wait(0.5f);
+			Driver.Drag(item, target);
 		}
 
 		/// <summary>PlayModel went on from the question: to the category won, or to the end of the turn.</summary>
