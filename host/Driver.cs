@@ -1,5 +1,5 @@
 // The host's part of a player: clicks, drags and typing by object name, waiting game time, and
-// reading the texts on screen. The console (Program) and the tests both drive the game with it.
+// reading what is on screen. The console (Program) and the tests both drive the game with it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,7 +53,8 @@ namespace Host
 				return new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
 			}
 			Collider col = go.GetComponent<Collider>();
-			Vector3 world = col != null ? col.bounds.center : go.transform.position;
+			Renderer shown = go.GetComponent<Renderer>();
+			Vector3 world = col != null ? col.bounds.center : shown != null && shown.bounds.size != Vector3.zero ? shown.bounds.center : go.transform.position;
 			Vector3 p = Camera.main.WorldToScreenPoint(world);
 			return new Vector3(p.x, p.y, 0);
 		}
@@ -124,16 +125,39 @@ namespace Host
 			Wait(0.5f);
 		}
 
-		/// <summary>The texts on screen, "object: text", in scene order.</summary>
+		/// <summary>
+		/// What is on screen, in scene order: each text as "NAME: text", and each picture (a renderer
+		/// or GUI texture showing a texture or sprite) as "NAME: [texture] at (x, y)", its screen point.
+		/// A name that several active objects share is given as the NAME#N that Find takes.
+		/// </summary>
 		public static List<string> Show()
 		{
+			List<GameObject> all = UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).ToList();
 			List<string> lines = new List<string>();
 			foreach (Component c in UnityEngine.Object.FindObjectsOfType<Component>())
 			{
 				string text = TextOf(c);
-				if (!string.IsNullOrEmpty(text) && (c is Text || Visible(c.gameObject))) lines.Add(c.name + ": " + text.Replace("\n", " / "));
+				string picture = PictureOf(c);
+				string shown = !string.IsNullOrEmpty(text) && (c is Text || Visible(c.gameObject)) ? text.Replace("\n", " / ")
+					: picture != null && Visible(c.gameObject) ? "[" + picture + "] at " + At(ScreenPoint(c.gameObject)) : null;
+				if (shown == null) continue;
+				List<GameObject> named = all.FindAll(g => g.name == c.name);
+				lines.Add((named.Count > 1 ? c.name + "#" + (named.IndexOf(c.gameObject) + 1) : c.name) + ": " + shown);
 			}
 			return lines;
+		}
+
+		private static string At(Vector3 p) { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F0}, {1:F0})", p.x, p.y); }
+
+		/// <summary>The name of the texture or sprite a shown renderer or GUI texture draws, else null.</summary>
+		private static string PictureOf(Component c)
+		{
+			if (c is GUITexture g) return g.enabled && g.color.a > 0 && g.texture != null ? g.texture.name : null;
+			if (!(c is Renderer r) || !r.enabled || c.GetComponent<TextMesh>() != null) return null;
+			Uni2DSprite sprite = c.GetComponent<Uni2DSprite>();
+			if ((sprite != null ? sprite.VertexColor.a : r.material.color.a) <= 0) return null;
+			if (c is SpriteRenderer s) return s.sprite != null ? s.sprite.name : null;
+			return r.material.mainTexture != null ? r.material.mainTexture.name : null;
 		}
 
 		private static string TextOf(Component c)

@@ -89,7 +89,7 @@ namespace Host
 
 		/// <summary>The slot a word is dragged to; the engine scales it to its word.</summary>
 		[Prefab(SentenceParts + "SentenceSlot")]
-		private static GameObject SentenceSlot() { return SentenceSprite("SentenceSlot", SentenceSlotWidth, 0.5f, true); }
+		private static GameObject SentenceSlot() { return Build.Textured(SentenceSprite("SentenceSlot", SentenceSlotWidth, 0.5f, true), "gap"); }
 
 		private static GameObject SentencePart(string name)
 		{

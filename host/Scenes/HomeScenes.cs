@@ -48,12 +48,13 @@ namespace Host
 			GUITexture blackVeil = Faded(Build.Gui("BlackVeil", null, 0.5f, 0.5f, 1024, 768));
 
 			// Language popup: the items share the popup's position so the tick can be placed
-			// from their pixel rectangles.
+			// from their pixel rectangles. Its title is one of the items MenuHome fades with it.
 			GUITexture popupLanguage = Faded(Build.Gui("PopupLanguage", null, 0.5f, 0.5f, 400, 360));
-			Label("TextPopUpLanguage", null, 0.5f, 0.72f, TextAnchor.MiddleCenter);
+			GUIText titleLanguage = Faded(Label("TextPopUpLanguage", null, 0.5f, 0.72f, TextAnchor.MiddleCenter));
 			GUITexture closePopup = Inset(Build.Gui("ButtonClosePopup", null), 150, 130, 48, 48);
 			GUIElement[] languageItems = new GUIElement[]
 			{
+				titleLanguage,
 				LanguageItemAt("LanguageSpanish", LanguageItem.Language.Spanish, 60),
 				LanguageItemAt("LanguageEnglish", LanguageItem.Language.English, 0),
 				LanguageItemAt("LanguageFrench", LanguageItem.Language.French, -60)
@@ -72,6 +73,9 @@ namespace Host
 			textSounds.pixelOffset = new Vector2(-90, -28);
 			GUITexture soundsOn = Faded(Inset(Build.Gui("SoundsOn", null), -162, -52, 48, 48));
 			GUITexture closeSettings = Faded(Inset(Build.Gui("ButtonCloseSettings", null), 160, 100, 48, 48));
+			// Saved closed: MenuHome only fades the popup in when ButtonSettings is pressed.
+			VisibilityItems.HideItemsFade(new GameObject[] { popupSettings.gameObject, buttonMusic.gameObject, textMusic.gameObject, musicOn.gameObject,
+				buttonSounds.gameObject, textSounds.gameObject, soundsOn.gameObject, closeSettings.gameObject }, 0, 0);
 
 			// The music the menu plays (its source plays on awake, looping).
 			Build.TaleMusic();

@@ -21,6 +21,9 @@ namespace Host
 		/// <summary>The avatar ids of ConfigTrivial (setup offers 1 to 8).</summary>
 		private const int PlayAvatars = 14;
 
+		/// <summary>An x right of the camera (which ends at 6.67): where the picture templates wait.</summary>
+		private const float OffCamera = 20f;
+
 		/// <summary>Accessories: type and place on the avatar (local), numbered from 1.</summary>
 		private static readonly string[] PlayAccessoryTypes = { "head", "head", "eyes", "eyes", "hands", "hands", "feet", "feet" };
 		private static readonly float[] PlayAccessoryY = { 1.2f, 1.2f, 0.4f, 0.4f, -0.3f, -0.3f, -1f, -1f };
@@ -411,22 +414,26 @@ namespace Host
 		private static GameObject PlayTargetText() { return PlayText("TargetText", null, 0, 0, false).gameObject; }
 
 		[Prefab(PlayParts + "TargetBg")]
-		private static GameObject PlayTargetBg() { return PlaySprite("TargetBg", null, 0, 0, 2.4f, 1.2f, 0, true, true); }
+		private static GameObject PlayTargetBg() { return Build.Textured(PlaySprite("TargetBg", null, 0, 0, 2.4f, 1.2f, 0, true, true), "target"); }
 
 		[Prefab(PlayParts + "BoxBg")]
-		private static GameObject PlayBoxBg() { return PlaySprite("BoxBg", null, 0, 0, 3.5f, 2.5f, 0, true, true); }
+		private static GameObject PlayBoxBg() { return Build.Textured(PlaySprite("BoxBg", null, 0, 0, 3.5f, 2.5f, 0, true, true), "box"); }
 
 		[Prefab(PlayParts + "HollowBg")]
-		private static GameObject PlayHollowBg() { return PlaySprite("HollowBg", null, 0, 0, 1.8f, 0.7f, 0, true, true); }
+		private static GameObject PlayHollowBg() { return Build.Textured(PlaySprite("HollowBg", null, 0, 0, 1.8f, 0.7f, 0, true, true), "gap"); }
 
 		[Prefab(PlayParts + "ImageBgOnSuccess")]
 		private static GameObject PlayImageBgOnSuccess() { return PlaySprite("ImageBgOnSuccess", null, 0, 0, 2.4f, 2.4f, 0, false, true); }
 
-		/// <summary>The picture of a question: tapped, dragged or a target (PlayScreen sets its texture).</summary>
+		/// <summary>
+		/// The picture of a question: tapped, dragged or a target (PlayScreen sets the texture of a
+		/// copy, which the engine copies again and places). It waits off the camera, as do the copies
+		/// PlayScreen leaves where they were made.
+		/// </summary>
 		[Prefab(PlayParts + "ImageTemplate")]
 		private static GameObject PlayImageTemplate()
 		{
-			GameObject image = PlaySprite("ImageTemplate", null, 0, 0, 2f, 2f, 0, true, true);
+			GameObject image = PlaySprite("ImageTemplate", null, OffCamera, 0, 2f, 2f, 0, true, true);
 			// Deep, as the engines' texts (Z_SIZE_COLLIDER): a picture dragged in front of another meets it.
 			image.GetComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
 			image.AddComponent<TBDragToMove>();
@@ -434,7 +441,7 @@ namespace Host
 		}
 
 		[Prefab(PlayParts + "SampleImageTemplate")]
-		private static GameObject PlaySampleImageTemplate() { return PlaySprite("SampleImageTemplate", null, 0, 0, 4f, 3f, 0, true, true); }
+		private static GameObject PlaySampleImageTemplate() { return PlaySprite("SampleImageTemplate", null, OffCamera, 0, 4f, 3f, 0, true, true); }
 
 		[Prefab(PlayParts + "TimerText")]
 		private static GameObject PlayTimerText()
@@ -515,10 +522,10 @@ namespace Host
 
 		/// <summary>The picture with gaps of a gap question (the data names it as a prefab).</summary>
 		[Prefab("prefabs/trivial/questions/face")]
-		private static GameObject PlayFace() { return PlaySprite("face", null, 0, 0, 7f, 4f, 0, false, true); }
+		private static GameObject PlayFace() { return Build.Textured(PlaySprite("face", null, 0, 0, 7f, 4f, 0, false, true), "face"); }
 
 		[Prefab("prefabs/trivial/questions/beach")]
-		private static GameObject PlayBeach() { return PlaySprite("beach", null, 0, 0, 7f, 4f, 0, false, true); }
+		private static GameObject PlayBeach() { return Build.Textured(PlaySprite("beach", null, 0, 0, 7f, 4f, 0, false, true), "beach"); }
 
 		// Makers.
 

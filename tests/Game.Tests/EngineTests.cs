@@ -276,6 +276,21 @@ namespace Game.Tests
 			this.AssertAnswered(second, EngineCommon.FAILURE, "Cooking");
 		}
 
+		/// <summary>`show` lists each picture by the NAME#N that a drag takes, so a food and its animal can be told apart.</summary>
+		[Fact]
+		public void ShowListsThePicturesByTheNamesADragTakes()
+		{
+			StartGame();
+			Player first = this.Ask("cooking", 1);
+			List<string> shown = Driver.Show();
+			Func<string, string> named = texture => shown.Single(l => System.Text.RegularExpressions.Regex.IsMatch(l, @": \[" + texture + @"\] at \(\d+, \d+\)$")).Split(':')[0];
+			Assert.StartsWith("ImageTemplate(Clone)(Clone)#", named("egg"));
+			Driver.Drag(named("egg"), named("hen"));
+			Driver.Drag(named("milk"), named("cow"));
+			Driver.Drag(named("honey"), named("bee"));
+			this.AssertAnswered(first, EngineCommon.SUCCESS, "Cooking");
+		}
+
 		/// <summary>One box per group, however many words go in it.</summary>
 		[Fact]
 		public void DragTextsToBoxRightThenWrong()
@@ -334,13 +349,13 @@ namespace Game.Tests
 		{
 			StartGame();
 			Player first = this.Ask("body", 0);
-			DragOnto(Showing("Eyes"), GapAt(-5, 1));
-			DragOnto(Showing("Mouth"), GapAt(-5, -1));
+			DragOnto(Showing("Eyes"), GapAt(-1, 0));
+			DragOnto(Showing("Mouth"), GapAt(-1, -2));
 			this.AssertAnswered(first, EngineCommon.SUCCESS, "Body");
 			NextTurn();
 
 			Player second = this.Ask("body", 0);
-			DragOnto(Showing("Eyes"), GapAt(2, 1));
+			DragOnto(Showing("Eyes"), GapAt(-3, -1));
 			this.AssertAnswered(second, EngineCommon.FAILURE, "Body");
 		}
 

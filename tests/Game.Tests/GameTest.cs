@@ -2,7 +2,10 @@
 // random generator and the output kept in Runtime.Lines. Tests run one at a time (the engine
 // stand-in is one process-wide world, as Unity's is).
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -27,6 +30,16 @@ namespace Game.Tests
 		protected void Start(string scene) { Driver.Start(scene); }
 
 		protected bool Printed(string text) { return Runtime.Lines.Exists(l => l.Contains(text)); }
+
+		/// <summary>What `show` lists for the objects of that name ("NAME: x" or "NAME#N: x"), trimmed, in its order.</summary>
+		protected static List<string> Listed(string name)
+		{
+			Regex line = new Regex("^" + Regex.Escape(name) + "(#[0-9]+)?: ");
+			return Driver.Show().Where(l => line.IsMatch(l)).Select(l => line.Replace(l, "").Trim()).ToList();
+		}
+
+		/// <summary>What `show` lists first for that name, or null.</summary>
+		protected static string Shown(string name) { return Listed(name).FirstOrDefault(); }
 
 		public void Dispose()
 		{

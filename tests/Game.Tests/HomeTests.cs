@@ -47,8 +47,9 @@ namespace Game.Tests
 
 			Assert.Equal("TaleHomeMenu", Runtime.CurrentScene);
 			Assert.Contains("scene: LoadingScene", Runtime.Lines);
-			Assert.Superset(new[] { "TextPlay: GAMES", "TextLanguage: Language", "TextSettings: Settings", "TextRanking: Ranking", "TextGallery: Premium" }.ToHashSet(),
-				Driver.Show().ToHashSet());
+			// Only the home buttons' labels: the settings and language popups start closed.
+			Assert.Equal(new[] { "TextPlay: GAMES", "TextLanguage: Language", "TextSettings: Settings", "TextRanking: Ranking", "TextGallery: Premium" },
+				Driver.Show().Where(l => !l.Contains(": [")));
 			Assert.Empty(Runtime.Errors);
 		}
 

@@ -55,11 +55,6 @@ namespace Game.Tests
 			Assert.Equal(settled, Text().position.y, 3);
 		}
 
-		private static string Shown(string name)
-		{
-			string line = Driver.Show().FirstOrDefault(l => l.StartsWith(name + ": "));
-			return line == null ? null : line.Substring(name.Length + 2);
-		}
 
 		[Fact]
 		public void HubLabelsInLanguageOpenEachScreenAndBackGoesHome()

@@ -71,11 +71,6 @@ namespace Game.Tests
 
 		private static PlayModel Model { get { return UnityEngine.Object.FindObjectOfType<PlayModel>(); } }
 
-		private static string Shown(string name)
-		{
-			string line = Driver.Show().Find(l => l.StartsWith(name + ": "));
-			return line == null ? null : line.Substring(name.Length + 2).Trim();
-		}
 
 		private static bool Visible(string name)
 		{
@@ -361,12 +356,9 @@ namespace Game.Tests
 			Answer(Model.GetPlayerCurrent() == ben);
 			WaitForTheMessage();
 
-			List<string> shown = Driver.Show();
 			Assert.Equal("Progress", Shown("TitlePopup"));
-			int benRow = shown.IndexOf("Name: Ben");
-			Assert.True(benRow >= 0 && benRow < shown.IndexOf("Name: Ana"));
-			Assert.Equal("Percentage: 100%", shown[benRow + 1]);
-			Assert.Contains("Percentage: 0%", shown);
+			Assert.Equal(new[] { "Ben", "Ana" }, Listed("Name"));
+			Assert.Equal(new[] { "100%", "0%" }, Listed("Percentage"));
 			Assert.Single(Array.FindAll(UnityEngine.Object.FindObjectsOfType<IdGameObject>(), s => s.name.StartsWith("Color")));
 
 			Driver.Click("ButtonNext");

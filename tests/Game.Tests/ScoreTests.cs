@@ -44,11 +44,6 @@ namespace Game.Tests
 			Driver.Wait(3f);
 		}
 
-		private static string Shown(string name)
-		{
-			string line = Driver.Show().FirstOrDefault(l => l.StartsWith(name + ": "));
-			return line == null ? null : line.Substring(name.Length + 2);
-		}
 
 		private static string Standing(string slot)
 		{

@@ -28,11 +28,6 @@ namespace Game.Tests
 			Driver.Wait(3f);
 		}
 
-		private List<string> ListedNames()
-		{
-			return Driver.Show().FindAll(l => l.StartsWith("Name: "));
-		}
-
 		[Fact]
 		public void TwoPlayersSetUpAndStartedReachThePlayScene()
 		{
@@ -43,7 +38,7 @@ namespace Game.Tests
 			Driver.Wait(1.5f);
 			EnterPlayer("Ana", 1, 1);
 			EnterPlayer("Ben", 1, 0);
-			Assert.Equal(new[] { "Name: Ana", "Name: Ben" }, ListedNames());
+			Assert.Equal(new[] { "Ana", "Ben" }, Listed("Name"));
 
 			Driver.Click("ListPlayerNextButton");
 			Driver.Wait(0.5f);
@@ -77,7 +72,7 @@ namespace Game.Tests
 			Assert.Equal(21f, GameObject.Find("PlayersList").transform.position.x, 1);
 
 			EnterPlayer("Ana", 0, 0);
-			Assert.Equal(new[] { "Name: Ana" }, ListedNames());
+			Assert.Equal(new[] { "Ana" }, Listed("Name"));
 			Assert.Empty(Runtime.Errors);
 		}
 
@@ -92,12 +87,12 @@ namespace Game.Tests
 			EnterPlayer("Ben", 0, 0);
 
 			Driver.Click("DeletePlayer_0");
-			Assert.Equal(new[] { "Name: Ben" }, ListedNames());
+			Assert.Equal(new[] { "Ben" }, Listed("Name"));
 
 			Driver.Click("ListPlayerAddButton");
 			Driver.Wait(1.5f);
 			EnterPlayer("Cy", 0, 0);
-			Assert.Equal(new[] { "Name: Ben", "Name: Cy" }, ListedNames());
+			Assert.Equal(new[] { "Ben", "Cy" }, Listed("Name"));
 
 			Driver.Click("ListPlayerNextButton");
 			Driver.Wait(0.5f);
