@@ -153,5 +153,17 @@ namespace Game.Tests
 			Assert.Equal("TaleHomeMenu", Runtime.CurrentScene);
 			Assert.Empty(Runtime.Errors);
 		}
+
+		[Fact]
+		public void TheTitleOfLanguageSlotTenIsTheCatalanOne()
+		{
+			// Slot 10 of the label tables is Catalan; its labels are read by the same positions.
+			PlayerPrefs.SetInt("TALE_LANG", 10);
+			this.Start("TaleGallery");
+			Driver.Wait(1f);
+
+			Assert.Equal("NOVETATS!", Shown("TextTitleGallery"));
+			Assert.Empty(Runtime.Errors);
+		}
 	}
 }
