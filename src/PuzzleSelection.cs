@@ -305,6 +305,7 @@ public class PuzzleSelection : MenuCommon {
 		{
 			manager.PlayButtonClickSound();
 
+			mSheetNumber = obj.GetComponent<SheetSelection>().GetSheetNumber();
 			mSheetSet = true;
 
 			HideSheets();

@@ -3,6 +3,7 @@
 // to the difficulties, a difficulty ends the screen, back goes home, and the sounds setting holds.
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -140,6 +141,21 @@ namespace Game.Tests
 
 			Assert.Equal(0f, X("SheetSelection"), 3);
 			Assert.DoesNotContain(Runtime.Lines, l => l.StartsWith("sound: "));
+			Assert.Empty(Runtime.Errors);
+		}
+
+		[Fact]
+		public void TheTappedSheetIsTheOneKept()
+		{
+			Open();
+			PickCategory("Category1");
+
+			Driver.Click("Sheet(Clone)#2");
+			Driver.Wait(1f);
+
+			FieldInfo sheet = typeof(PuzzleSelection).GetField("mSheetNumber", BindingFlags.Static | BindingFlags.NonPublic);
+			Assert.Equal(2, (int)sheet.GetValue(null));
+			Assert.Equal(0f, X("DifficultySelection"), 3);
 			Assert.Empty(Runtime.Errors);
 		}
 	}
