@@ -679,7 +679,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 
 		if(d.Equals("right"))
 		{
-			if (ScrollButtonsFlag)
+			if (ScrollButtonsFlag && avatarIndex > 0)
 			{
 				// Further presses are ignored until the move finishes and SetScrollButtonsFlag
 				// sets the flag again, so quick taps cannot move the scroll past a sheet.
@@ -692,8 +692,6 @@ public class SLMemoryMenuZenmezo : MenuCommon
 				iTween.MoveAdd(GameObject.Find("ScrollPanel"), MoveArgs);
 
 				d = string.Empty;
-				// The index cannot go below zero, but the panel still moves, so at the first
-				// avatar the scroll and the index can fall out of step.
 				if (avatarIndex > 0)
 				{
 					avatarIndex--;
@@ -709,7 +707,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 		}
 		else if(d.Equals("left"))
 		{
-			if (ScrollButtonsFlag)
+			if (ScrollButtonsFlag && avatarIndex < avatarNumberList.Count - 1)
 			{
 				ScrollButtonsFlag = false;
 				Hashtable MoveArgs = iTween.Hash("x", -150f, "speed", 350, "delay", 0f,

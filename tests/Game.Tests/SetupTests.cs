@@ -101,5 +101,28 @@ namespace Game.Tests
 			Assert.Equal(new[] { 2, 1 }, ConfigTrivial.Instance.PlayerList.ConvertAll(p => p.GetIdAvatar()));
 			Assert.Empty(Runtime.Errors);
 		}
+
+		[Fact]
+		public void TheAvatarScrollStopsAtTheFirstAvatar()
+		{
+			StartSetup();
+			Driver.Click("NumPlayerNextButton");
+			Driver.Wait(1.5f);
+			Transform scroll = Driver.Find("ScrollPanel").transform;
+			float first = scroll.position.x;
+
+			// Already at the first avatar: nothing to go back to.
+			Driver.Click("AvatarRight");
+			Driver.Wait(1f);
+			Assert.Equal(first, scroll.position.x, 3);
+			Assert.Equal("Astronauta", Shown("AvatarName"));
+
+			// The scroll and the name go on together.
+			Driver.Click("AvatarLeft");
+			Driver.Wait(1f);
+			Assert.Equal(first - 150f, scroll.position.x, 3);
+			Assert.Equal("Fantasma", Shown("AvatarName"));
+			Assert.Empty(Runtime.Errors);
+		}
 	}
 }
