@@ -612,7 +612,13 @@ public enum TextProfile	{
 			settings.TextPopupNo			= stringList[index++]; 	
 
 
-			// ReadingMode: No Strings Here ...
+			// ReadingMode: no strings of its own, it shows the Settings ones.
+			readingMode.TextReadingMode		= settings.TextReadingMode;
+			readingMode.TextReadNarrationOn	= settings.TextReadNarrationOn;
+			readingMode.TextReadNarrationOff	= settings.TextReadNarrationOff;
+			readingMode.TextInteraction		= settings.TextInteraction;
+			readingMode.TextInteractionOn		= settings.TextInteractionOn;
+			readingMode.TextInteractionOff	= settings.TextInteractionOff;
 
 			/*	VI. The Memory PlayGame Strings
 			 ------------------------------------------------------------------------------------ */

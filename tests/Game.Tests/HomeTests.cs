@@ -290,5 +290,18 @@ namespace Game.Tests
 			Assert.Contains("OneSignal: Init YOUR_ONESIGNAL_APP_ID", Runtime.Lines);
 			Assert.Empty(Runtime.Errors);
 		}
+
+		[Fact]
+		public void TheReadingModeLabelsAreTheSettingsOnes()
+		{
+			Launch();
+			string[] names = { "TextReadingMode", "TextReadNarrationOn", "TextReadNarrationOff", "TextInteraction", "TextInteractionOn", "TextInteractionOff" };
+			GUIText[] labels = names.Select(n => new GameObject(n).AddComponent<GUIText>()).ToArray();
+
+			SCTextUI.Instance.SetLocalizedText(SCTextUI.TextProfile.ReadingMode);
+
+			Assert.Equal(new[] { "Reading mode", "Read it for me with reading", "Read it on my own", "Interaction", "On", "Off" }, labels.Select(l => l.text));
+			Assert.Empty(Runtime.Errors);
+		}
 	}
 }
