@@ -230,9 +230,10 @@ public class FenteVioManager
 		mLanguage = language;
 		switch (language)
 		{
-			// Chinese and COUNT have no case, so they leave the previous language string in place,
-			// which is null on first use.
+			// COUNT has no case, so it leaves the previous language string in place, which is null
+			// on first use.
 			case Language.English: mLanguageStr = LANGUAGE_ENGLISH; break;
+			case Language.Chinese: mLanguageStr = LANGUAGE_CHINESE; break;
 			case Language.Korean: mLanguageStr = LANGUAGE_KOREAN; break;
 			case Language.Japanese: mLanguageStr = LANGUAGE_JAPANESE; break;
 			case Language.German: mLanguageStr = LANGUAGE_GERMAN; break;

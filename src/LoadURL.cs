@@ -36,6 +36,7 @@ public class LoadURL : EventDispatcher
 			Debug.Log("ERROR: " + www.error);
 			dispatch(LOAD_ERROR);
 		}
+		www.Dispose();
 	}
 
 	private void SendData(string data)

@@ -149,9 +149,9 @@ public class MenuGallery : MenuCommon {
 		var mRawData = JSONNode.Parse( jsonDataString );
 
 		mRemoteData = new List<ItemRemoteData>();
-		// One tile is made per entry, not six. An empty array gives zero tiles: the loading UI
-		// hides and no buttons appear.
-		mTotalTale = mRawData["tales"].Count;
+		// One tile is made per entry, up to the six places of the layout. An empty array gives
+		// zero tiles: the loading UI hides and no buttons appear.
+		mTotalTale = Mathf.Min(mRawData["tales"].Count, BOTTOM_RIGHT + 1);
 
 		for(int k=0; k < mTotalTale; k++){
 		

@@ -90,12 +90,12 @@ public class MenuLeaderboard : MenuCommon
 
 				go.GetComponent<RectTransform>().localPosition = new Vector3(0, dis, go.GetComponent<RectTransform>().position.z);
 
-				totalRows++;
+				totalRows = i + 1;
 			}
 		}
 
-		// Content height counts only the rows shown, e.g. 5 rows give 200, so gaps left by skipped
-		// slots can push later rows past the scroll area.
+		// Content height reaches down to the last row shown, gaps included, e.g. a last row in slot
+		// 4 gives 200.
 		scroll.GetComponent<RectTransform>().sizeDelta = new Vector2(scroll.GetComponent<RectTransform>().sizeDelta.x, totalRows * DISTANCE_Y_ROWS);
 	}
 

@@ -5,6 +5,7 @@
 // error is null on success, else the failure's message or "<code> <reason>" for a non-2xx reply.
 // texture is a blank Texture2D when bytes came: pixels are not decoded, but a PNG or JPEG gives
 // its width and height from its header; other bytes give 8x8 (Unity's "?" image is that size).
+// Dispose drops the reply's bytes.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -14,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		private static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
 
@@ -101,6 +102,11 @@ namespace UnityEngine
 				}
 				return new Texture2D(width, height);
 			}
+		}
+
+		public void Dispose()
+		{
+			this.body = null;
 		}
 
 		public static string EscapeURL(string s)
