@@ -341,9 +341,10 @@ public class CompleteSentenceEngine : EngineCommon {
                 			if (text.TextMesh.GetComponent<Collider>().bounds.Intersects(target.GetComponent<Collider>().bounds)) {
                 				end = true;
     							// A word counts as correct by its index or by equal text. Repeated
-    							// words can therefore fill any slot holding the same word.
-    							if (mItems[i].Id == text.Id || mItems[i].Text == text.TextMesh.text) {
+    							// words can therefore fill any empty slot holding the same word.
+    							if (!mItems[i].Filled && (mItems[i].Id == text.Id || mItems[i].Text == text.TextMesh.text)) {
 		    						text.Joined = true;
+		    						mItems[i].Filled = true;
 		    						text.DragEnabled = false;
 		    						// The word is centred horizontally on the slot and placed near
 		    						// the slot's vertical middle, slightly in front of it in Z.
@@ -443,5 +444,6 @@ public class CompleteSentenceEngine : EngineCommon {
         public Vector3 InitPositionsText;
         public string Text;
         public bool IsText;
+        public bool Filled;
     }
 }

@@ -150,6 +150,9 @@ public abstract class EngineCommon : EventDispatcher
 			this.updateEnabled = false;
 			PlaySoundQuestion();
 			this.manager.PlayButtonClickSound();
+			// Input comes back after the sound button; other hits leave it as it was, so a closing
+			// popup takes no more taps.
+			this.updateEnabled = true;
 		}
 		else if(this.closeButton != null && hit.collider.name == this.closeButton.GetComponent<Collider>().name)
 		{
@@ -158,8 +161,6 @@ public abstract class EngineCommon : EventDispatcher
 			this.sendEventClosed = true;
 			Hide();
 		}
-		// Input is re-enabled in every case, even right after the close branch calls Hide.
-		this.updateEnabled = true;
 	}
 
 	/* Nidos ocultos de métodos */
@@ -408,6 +409,8 @@ public abstract class EngineCommon : EventDispatcher
 
 	protected void CommonHide()
 	{
+		// A hiding popup takes no more taps, so it cannot be hidden or closed twice.
+		this.updateEnabled = false;
 		KillTimer();
 		
 		if(this.popup != null)

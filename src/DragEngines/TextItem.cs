@@ -70,6 +70,10 @@ namespace DragEngines
             set
             {
                 this.mDragEnabled = value;
+                if (this.mDragToMove != null)
+                {
+                    this.mDragToMove.enabled = value;
+                }
             }
         }
 

@@ -408,6 +408,34 @@ namespace Game.Tests
 			return UnityEngine.Object.FindObjectsOfType<TextMesh>().First(t => t.text == text).gameObject;
 		}
 
+		/// <summary>The sentence scene, its caller given another sentence before it calls Init (as Driver.Start).</summary>
+		private static void StartSentence(string phrase, params string[] words)
+		{
+			Runtime.Reset();
+			typeof(FenteVioManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			Scenes.Register();
+			Runtime.LoadScene("CompleteSentence");
+			Build.Set(UnityEngine.Object.FindObjectOfType<SentenceCaller>(), "phrase", phrase);
+			Build.Set(UnityEngine.Object.FindObjectOfType<SentenceCaller>(), "words", words);
+			Driver.Wait(0.2f);
+		}
+
+		/// <summary>
+		/// Press over one object, move to the other (a tap: on the same object, at once), release
+		/// there, with no wait after: Driver's drag and click wait half a second, past the fade-out.
+		/// </summary>
+		private static void Release(GameObject from, GameObject to)
+		{
+			int steps = from == to ? 0 : 10;
+			for (int i = 0; i <= steps; i++)
+			{
+				Input.SetMouse(Vector3.Lerp(Driver.ScreenPoint(from), Driver.ScreenPoint(to), steps == 0 ? 1f : (float)i / steps), true);
+				Runtime.Step();
+			}
+			Input.SetMouse(Driver.ScreenPoint(to), false);
+			Runtime.Step();
+		}
+
 		[Fact]
 		public void CompleteSentenceWithTheWordsInTheirSlots()
 		{
@@ -417,7 +445,16 @@ namespace Game.Tests
 			Assert.Equal(2, slots.Length);
 			DragOnto(Word("cat"), slots[0]);
 			Assert.False(Printed("sentence:"));
-			DragOnto(Word("milk"), slots[1]);
+			// A placed word, and a word of the sentence, stay where they are.
+			Vector3 placed = Word("cat").transform.position;
+			Vector3 fixedWord = Word("The").transform.position;
+			DragOnto(Word("cat"), slots[1]);
+			DragOnto(Word("The"), slots[1]);
+			Assert.Equal(placed, Word("cat").transform.position);
+			Assert.Equal(fixedWord, Word("The").transform.position);
+			// The close button tapped at once after the last word: the sentence ends once.
+			Release(Word("milk"), slots[1]);
+			Release(Driver.Find("BtnClose(Clone)"), Driver.Find("BtnClose(Clone)"));
 			Driver.Wait(1f);
 			Assert.Equal(new[] { "sentence: success", "sentence: closed" }, Runtime.Lines.Where(l => l.StartsWith("sentence:")));
 			Assert.Null(GameObject.Find("BgPopup(Clone)"));
@@ -434,7 +471,10 @@ namespace Game.Tests
 			Start("CompleteSentence");
 			Driver.Click("BtnSound(Clone)");
 			Assert.Equal(2, Runtime.Lines.Count(l => l == "sound: sentence_question"));
-			Driver.Click("BtnClose(Clone)");
+			// Tapped twice: the second tap comes while the popup fades out.
+			GameObject close = Driver.Find("BtnClose(Clone)");
+			Release(close, close);
+			Release(close, close);
 			Driver.Wait(1f);
 			Assert.Equal(new[] { "sentence: closed" }, Runtime.Lines.Where(l => l.StartsWith("sentence:")));
 			Assert.Null(GameObject.Find("BgPopup(Clone)"));
@@ -454,6 +494,23 @@ namespace Game.Tests
 			Assert.False(Printed("sentence:"));
 			DragOnto(Word("cat"), Slots()[0]);
 			DragOnto(milk, Slots()[1]);
+			Driver.Wait(1f);
+			Assert.True(Printed("sentence: success"));
+		}
+
+		/// <summary>A word the sentence has twice fills each of its slots once: its copy dropped on the filled slot goes back.</summary>
+		[Fact]
+		public void CompleteSentenceFillsEachSlotOfARepeatedWordOnce()
+		{
+			StartSentence("the dog sees the cat", "the");
+			GameObject[] copies = UnityEngine.Object.FindObjectsOfType<TextMesh>().Where(t => t.text == "the").Select(t => t.gameObject).ToArray();
+			DragOnto(copies[0], Slots()[0]);
+			Vector3 home = copies[1].transform.position;
+			DragOnto(copies[1], Slots()[0]);
+			Driver.Wait(1f);
+			Assert.Equal(home, copies[1].transform.position);
+			Assert.False(Printed("sentence:"));
+			DragOnto(copies[1], Slots()[1]);
 			Driver.Wait(1f);
 			Assert.True(Printed("sentence: success"));
 		}
