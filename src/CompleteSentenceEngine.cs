@@ -140,9 +140,9 @@ public class CompleteSentenceEngine : EngineCommon {
 				// A margin is added between items but not before the first one. With three words
 				// of widths 1, 2 and 1 and MarginLeftTarget 0.5, mWidthAll is 5.
 				if (i > 0) {
-					// MarginLeftText is added before every target word except word 0. When the
-					// first target is not word 0, its margin is also counted.
-					if (isTarget) mWidthDragTexts += dragData.MarginLeftText;
+					// MarginLeftText is added before every target word except the first one, as
+					// the drag row has one margin between each pair of its words.
+					if (isTarget && incTarget > 1) mWidthDragTexts += dragData.MarginLeftText;
 					mWidthAll += dragData.MarginLeftTarget;
 				}
 			}

@@ -303,7 +303,7 @@ public class DragTextInBoxEngine : EngineCommon {
 		}
 	
 		for (int j=0; j<this.targets.Count; j++){
-			Destroy(this.targets[j].TextMeshTarget);
+			Destroy(this.targets[j].TextMeshTarget.gameObject);
 			Destroy(this.targets[j].Target);
 		}
 		

@@ -340,9 +340,8 @@ public abstract class EngineCommon : EventDispatcher
 			this.currentMagic.transform.position = new Vector3(reference.transform.position.x + reference.GetComponent<Renderer>().bounds.size.x/2,
 				reference.transform.position.y - reference.GetComponent<Renderer>().bounds.size.y/2,
 				zMagic);
-			// Only one effect is tracked; a newer one replaces the reference before the earlier
-			// delayed destroy runs.
-			Invoke("DestroyMagicEffect", DELAY_DESTROY_MAGIC_EFFECT);
+			// Each effect is destroyed on its own delay, so a newer one cannot cut an earlier one short.
+			Destroy(this.currentMagic, DELAY_DESTROY_MAGIC_EFFECT);
 		}
 	}
 

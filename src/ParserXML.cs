@@ -59,7 +59,7 @@ public class ParserXML : EventDispatcherBase {
         {            
             ProcessEngine(xmlDoc.SelectNodes("engines/group[@age='" + ageRange + "']"));
         }
-        catch
+        catch when (xmlDoc.SelectNodes("engines/group[@age='" + ageRange + "']").Count == 0)
         {
             dispatch(ERROR_XML_ID, "\nError edad: " + ageRange + "\nno existe en:\n" + pathXml);
             this.ageRange = "3-4";            
