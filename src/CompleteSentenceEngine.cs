@@ -140,9 +140,9 @@ public class CompleteSentenceEngine : EngineCommon {
 				// A margin is added between items but not before the first one. With three words
 				// of widths 1, 2 and 1 and MarginLeftTarget 0.5, mWidthAll is 5.
 				if (i > 0) {
-					// MarginLeftText is added before every target word except word 0. When the
-					// first target is not word 0, its margin is also counted.
-					if (isTarget) mWidthDragTexts += dragData.MarginLeftText;
+					// MarginLeftText is added before every target word except the first one, as
+					// the drag row has one margin between each pair of its words.
+					if (isTarget && incTarget > 1) mWidthDragTexts += dragData.MarginLeftText;
 					mWidthAll += dragData.MarginLeftTarget;
 				}
 			}
@@ -341,9 +341,10 @@ public class CompleteSentenceEngine : EngineCommon {
                 			if (text.TextMesh.GetComponent<Collider>().bounds.Intersects(target.GetComponent<Collider>().bounds)) {
                 				end = true;
     							// A word counts as correct by its index or by equal text. Repeated
-    							// words can therefore fill any slot holding the same word.
-    							if (mItems[i].Id == text.Id || mItems[i].Text == text.TextMesh.text) {
+    							// words can therefore fill any empty slot holding the same word.
+    							if (!mItems[i].Filled && (mItems[i].Id == text.Id || mItems[i].Text == text.TextMesh.text)) {
 		    						text.Joined = true;
+		    						mItems[i].Filled = true;
 		    						text.DragEnabled = false;
 		    						// The word is centred horizontally on the slot and placed near
 		    						// the slot's vertical middle, slightly in front of it in Z.
@@ -443,5 +444,6 @@ public class CompleteSentenceEngine : EngineCommon {
         public Vector3 InitPositionsText;
         public string Text;
         public bool IsText;
+        public bool Filled;
     }
 }

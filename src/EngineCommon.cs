@@ -150,6 +150,9 @@ public abstract class EngineCommon : EventDispatcher
 			this.updateEnabled = false;
 			PlaySoundQuestion();
 			this.manager.PlayButtonClickSound();
+			// Input comes back after the sound button; other hits leave it as it was, so a closing
+			// popup takes no more taps.
+			this.updateEnabled = true;
 		}
 		else if(this.closeButton != null && hit.collider.name == this.closeButton.GetComponent<Collider>().name)
 		{
@@ -158,8 +161,6 @@ public abstract class EngineCommon : EventDispatcher
 			this.sendEventClosed = true;
 			Hide();
 		}
-		// Input is re-enabled in every case, even right after the close branch calls Hide.
-		this.updateEnabled = true;
 	}
 
 	/* Nidos ocultos de métodos */
@@ -339,9 +340,8 @@ public abstract class EngineCommon : EventDispatcher
 			this.currentMagic.transform.position = new Vector3(reference.transform.position.x + reference.GetComponent<Renderer>().bounds.size.x/2,
 				reference.transform.position.y - reference.GetComponent<Renderer>().bounds.size.y/2,
 				zMagic);
-			// Only one effect is tracked; a newer one replaces the reference before the earlier
-			// delayed destroy runs.
-			Invoke("DestroyMagicEffect", DELAY_DESTROY_MAGIC_EFFECT);
+			// Each effect is destroyed on its own delay, so a newer one cannot cut an earlier one short.
+			Destroy(this.currentMagic, DELAY_DESTROY_MAGIC_EFFECT);
 		}
 	}
 
@@ -408,6 +408,8 @@ public abstract class EngineCommon : EventDispatcher
 
 	protected void CommonHide()
 	{
+		// A hiding popup takes no more taps, so it cannot be hidden or closed twice.
+		this.updateEnabled = false;
 		KillTimer();
 		
 		if(this.popup != null)
