@@ -47,7 +47,8 @@ public class SLSimpleTweenPath : MonoBehaviour {
 	{
 		dispatcherObject.removeEventListener(nameEvent,GoAnim);
 		// mFade is assigned only in startFadeOut.
-		mFade.removeEventListener("completeFadeOut",finishedFadeOut);
+		if(mFade != null)
+			mFade.removeEventListener("completeFadeOut",finishedFadeOut);
 	}
 	
 	void startFadeOut()

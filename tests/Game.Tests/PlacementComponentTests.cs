@@ -206,6 +206,12 @@ namespace Game.Tests
 			Runtime.Run(0.6f);
 			Assert.True(this.bird != null);
 			Assert.Equal(new Vector3(-1, 0, 0), this.bird.transform.position);
+
+			// Without a fade there is no fade listener to remove; the event no longer starts the path.
+			tween.RemoveListeners();
+			this.dispatcher.dispatch("initTween");
+			Runtime.Run(0.5f);
+			Assert.Equal(new Vector3(-1, 0, 0), this.bird.transform.position);
 			Assert.Empty(Runtime.Errors);
 		}
 
