@@ -46,6 +46,7 @@ public class FadeCanvas : EventDispatcher {
 		this.timeShow = timeShow;
 		// Raycasts are blocked as soon as fading in starts and released as soon as fading out
 		// starts, not when the fade ends.
+		StopCoroutine("FadeOut");
 		StartCoroutine("FadeIn");
 		enableBlocksRaycasts(true);
 	}
@@ -53,6 +54,7 @@ public class FadeCanvas : EventDispatcher {
 	public	void Hide(float timeHide = 0.3f)
 	{
 		this.timeHide = timeHide;
+		StopCoroutine("FadeIn");
 		StartCoroutine("FadeOut");
 		enableBlocksRaycasts(false);
 	}

@@ -73,6 +73,23 @@ namespace Game.Tests
 			Runtime.Run(0.4f);
 			Assert.Equal(0f, group.alpha);
 			Assert.Equal(new[] { "canvasFadeIn", "canvasFadeOut" }, this.heard);
+
+			// A fade started half way through the other one replaces it.
+			this.heard.Clear();
+			canvas.Show(0.5f);
+			Runtime.Run(0.2f);
+			canvas.Hide(0.3f);
+			Runtime.Run(1f);
+			Assert.Equal(0f, group.alpha);
+			Assert.Equal(new[] { "canvasFadeOut" }, this.heard);
+			canvas.Show(0.5f);
+			Runtime.Run(0.6f);
+			canvas.Hide(0.3f);
+			Runtime.Run(0.1f);
+			canvas.Show(0.5f);
+			Runtime.Run(1f);
+			Assert.Equal(1f, group.alpha);
+			Assert.Equal(new[] { "canvasFadeOut", "canvasFadeIn", "canvasFadeIn" }, this.heard);
 		}
 
 		[Fact]
