@@ -12,9 +12,9 @@ public class ButtonDispatcher : EventDispatcher
 		Debug.Log ("-----------> OnGUI " + mGUITexture.transform.position.x);
 		Debug.Log ("-----------> OnGUI " + mGUITexture.transform.position.y);
 
-		// Position is the inset size divided by screen size, in pixels rather than a fraction of
-		// the screen.
-		mButtonRect = new Rect(mGUITexture.pixelInset.width / Screen.width, mGUITexture.pixelInset.height / Screen.height, mGUITexture.pixelInset.width, mGUITexture.pixelInset.height);
+		// The texture's rectangle on screen (position a fraction of the screen, inset in pixels, y up)
+		// in GUI pixels, whose y runs down from the top.
+		mButtonRect = new Rect(mGUITexture.transform.position.x * Screen.width + mGUITexture.pixelInset.x, Screen.height - mGUITexture.transform.position.y * Screen.height - mGUITexture.pixelInset.yMax, mGUITexture.pixelInset.width, mGUITexture.pixelInset.height);
 	}
 	
 	private void OnGUI()

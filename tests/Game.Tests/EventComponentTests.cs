@@ -29,13 +29,16 @@ namespace Game.Tests
 		[Fact]
 		public void ButtonDispatcherDispatchesClickWhenItsButtonIsReleased()
 		{
-			ButtonDispatcher button = null;
+			ButtonDispatcher button = null, centred = null;
 			Scene(() =>
 			{
-				// A button in the top-left corner of the screen.
+				// A button in the top-left corner of the screen and one low in the middle.
 				GUITexture texture = Build.Gui("ButtonBack", null, 0, 1);
 				texture.pixelInset = new Rect(0, -60, 120, 60);
 				button = texture.gameObject.AddComponent<ButtonDispatcher>();
+				texture = Build.Gui("ButtonNext", null, 0.5f, 0.25f);
+				texture.pixelInset = new Rect(-60, -30, 120, 60);
+				centred = texture.gameObject.AddComponent<ButtonDispatcher>();
 			});
 			Listen(button, "click");
 
@@ -43,6 +46,9 @@ namespace Game.Tests
 			Assert.Empty(this.heard);
 			Driver.Click("ButtonBack");
 			Assert.Equal(new[] { "click: hello" }, this.heard);
+			Listen(centred, "click");
+			Driver.Click("ButtonNext");
+			Assert.Equal(new[] { "click: hello", "click: hello" }, this.heard);
 		}
 
 		[Fact]
