@@ -63,14 +63,16 @@ public class PlaceAlign: MonoBehaviour
 	{
 		GameObject parent = gameObject.transform.parent.gameObject;
 		float deltaX;
-		// An axis on which the parent has not moved keeps the object's current coordinate.
+		// The parent's move has carried the object with it; taking that move (new minus old) back
+		// keeps the object at its place on screen. An axis on which the parent has not moved keeps
+		// the object's current coordinate.
 		if(parent.transform.position.x == lastPositionParent.x)
 		{
 			deltaX = gameObject.transform.position.x;
 		}
 		else
 		{
-			deltaX = gameObject.transform.position.x - lastPositionParent.x;
+			deltaX = gameObject.transform.position.x - (parent.transform.position.x - lastPositionParent.x);
 		}
 		float deltaY;
 		if(parent.transform.position.y == lastPositionParent.y)
@@ -79,7 +81,7 @@ public class PlaceAlign: MonoBehaviour
 		}
 		else
 		{
-			deltaY = gameObject.transform.position.y + lastPositionParent.y;
+			deltaY = gameObject.transform.position.y - (parent.transform.position.y - lastPositionParent.y);
 		}
 		// Only x and y are tracked; z is never compared or changed here.
 		lastPositionParent.x = parent.transform.position.x;

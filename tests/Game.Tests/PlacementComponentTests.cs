@@ -304,5 +304,28 @@ namespace Game.Tests
 			Near(2f * cm, centred.height, 0.1f);
 			Assert.Empty(Runtime.Errors);
 		}
+
+		[Fact]
+		public void PlaceAlignKeepsItsScreenPlaceWhenItsParentMoves()
+		{
+			TouchAvatarManager avatars = null;
+			GameObject badge = null;
+			Scene(() =>
+			{
+				avatars = Build.Object("Avatars", null, 1, 1).AddComponent<TouchAvatarManager>();
+				badge = Build.Box("Badge", avatars.gameObject, 0, 0, 2, 1);
+				Build.Set(badge.AddComponent<PlaceAlign>(), "align", TypeAlign.TopLeft);
+			});
+			Runtime.Step();
+			Vector3 place = new Vector3(-Right + 1f, Top - 0.5f, 0);
+			Near(place, badge.transform.position);
+
+			avatars.SetPosition(new Vector3(3, -1, 0));
+			Near(place, badge.transform.position);
+			avatars.SetPosition(new Vector3(3, 2, 0));
+			avatars.SetPosition(new Vector3(-2, 2, 0));
+			Near(place, badge.transform.position);
+			Assert.Empty(Runtime.Errors);
+		}
 	}
 }
