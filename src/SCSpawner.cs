@@ -154,9 +154,9 @@ public class SCSpawner : MonoBehaviour
 	{
 		if (isNewInstance)
 		{
-			// Spawning waits while both instance and instances are null, and the pending request
-			// stays set until one of them is assigned.
-			if (instance != null || instances != null)
+			// Spawning waits while instance is null and instances is null or empty, and the pending
+			// request stays set until one of them is assigned.
+			if (instance != null || (instances != null && instances.Length > 0))
 			{
 				for (int i = 0; i < mInstances; i++)
 				{
@@ -167,8 +167,6 @@ public class SCSpawner : MonoBehaviour
 					}
 					else
 					{
-						// An empty instances array makes Random.Range(0, 0) return 0, so this
-						// index throws.
 						toSpawn = instances[UnityEngine.Random.Range(0, instances.Length)];
 					}
 					// Only x and y come from the owner, and z is always the configured depth.

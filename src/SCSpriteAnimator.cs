@@ -23,7 +23,7 @@ public class SCSpriteAnimator : MonoBehaviour
 		{
 			mAnim = spr.spriteAnimation;
 			// Nothing happens without a Uni2DSprite that has an animation, and every method below
-			// then does nothing except Rand.
+			// then does nothing.
 			if (mAnim != null)
 			{
 				frameCount = mAnim.FrameCount;
@@ -78,10 +78,11 @@ public class SCSpriteAnimator : MonoBehaviour
 	}
     
     /// <summary>
-    /// Without an animation frameCount is 0, so the modulo throws DivideByZeroException.
+    /// A random frame; like the methods above, nothing without an animation.
     /// </summary>
     public void Rand()
     {
+		if (mAnim == null) return;
 		frameIndex = UnityEngine.Random.Range(0, frameCount) % frameCount;
 		pendingUpdate = true;
     }

@@ -50,8 +50,8 @@ public static class VisibilityItems
 	}
 
 	/// <summary>
-	/// Recurses through the whole hierarchy; children under the top level get doShowFade both from
-	/// their own recursive call and from the line after it.
+	/// Recurses through the whole hierarchy; each child gets doShowFade once, from the line after its
+	/// own recursive call.
 	/// </summary>
 	private static void doShowAll(GameObject parent, bool isShow, bool alsoParent, float duration = 0.3f, float delay = 0f)
 	{
@@ -62,7 +62,7 @@ public static class VisibilityItems
 		
 		foreach(Transform child in parent.GetComponent<Transform>())
 		{
-			doShowAll(child.gameObject, isShow, true, duration, delay);
+			doShowAll(child.gameObject, isShow, false, duration, delay);
 			doShowFade(child.gameObject, isShow, duration, delay);
 		}
 	}
