@@ -212,14 +212,14 @@ public class MenuForParents: MonoBehaviour
                         // The first choice turns the nearest space, tab or newline at most
                         // MAX_LOOKFOR_CHARS (8) ahead into the break. For example, with i=40 and a
                         // space at upString[3], the break goes at 43.
-                        if((auxIndex2 = upString.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS)
+                        if((auxIndex2 = upString.IndexOfAny(space)) >= 0 && auxIndex2 <= MAX_LOOKFOR_CHARS)
                         {
                             currText = currText.Remove(i+auxIndex2,1);
                             currText = currText.Insert((i+auxIndex2),"\n");
 							
                             i += auxIndex2;
                         }
-                        else if((auxIndex = reversedString.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS)
+                        else if((auxIndex = reversedString.IndexOfAny(space)) >= 0 && auxIndex <= MAX_LOOKFOR_CHARS)
                        {
                             currText = currText.Remove(i-(auxIndex+1),1);
                             currText = currText.Insert(i-(auxIndex+1),"\n");
@@ -227,17 +227,17 @@ public class MenuForParents: MonoBehaviour
                             i-= (auxIndex+1);
                         }
 						
-                        else if((auxIndex2 = upString.IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
+                        else if((auxIndex2 = upString.IndexOfAny(natural_stops)) >= 0 && auxIndex2 <= MAX_LOOKFOR_CHARS)
 						{
 							currText = currText.Insert((i+auxIndex2)+1, "\n");
                             i = (i + auxIndex2) + 1;
 						}
 
 
-						else if((auxIndex = currText.Substring(0,i).IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
+						else if((auxIndex = reversedString.IndexOfAny(natural_stops)) >= 0 && auxIndex <= MAX_LOOKFOR_CHARS)
                         {
-                            currText = currText.Insert((i - auxIndex)+1, "\n");
-							i = (i - auxIndex) + 1;
+                            currText = currText.Insert(i - auxIndex, "\n");
+							i = i - auxIndex;
                         }
 						
                         

@@ -228,21 +228,19 @@ public class MenuInfo : MonoBehaviour
 					System.Array.Reverse (reverse);
 					string reversed_str = new string (reverse), forward_str = currText.Substring (currTextIndex, currText.Length - currTextIndex);
 				
-					// If no space is found, IndexOfAny returns -1, which also passes the <= test;
-					// the break then lands one character after the current position.
-					if((index_f = reversed_str.IndexOfAny (space)) <= MAX_LOOKFOR_CHARS)
+					if((index_f = reversed_str.IndexOfAny (space)) >= 0 && index_f <= MAX_LOOKFOR_CHARS)
 					{
 						currText = currText.Insert(currTextIndex - index_f, "\n");			
 					}
-					else if((index_b = forward_str.IndexOfAny (space)) <= MAX_LOOKFOR_CHARS)
+					else if((index_b = forward_str.IndexOfAny (space)) >= 0 && index_b <= MAX_LOOKFOR_CHARS)
 					{
 						currText = currText.Insert(currTextIndex + index_b, "\n");
 					}
-					else if ((index_f = currText.Substring (0, currTextIndex).IndexOfAny (natural_stops)) <= MAX_LOOKFOR_CHARS)
+					else if ((index_f = reversed_str.IndexOfAny (natural_stops)) >= 0 && index_f <= MAX_LOOKFOR_CHARS)
 					{
-						currText = currText.Insert(currTextIndex - index_f + 1, "\n");
+						currText = currText.Insert(currTextIndex - index_f, "\n");
 					}
-					else if((index_b = forward_str.IndexOfAny (natural_stops)) <= MAX_LOOKFOR_CHARS)
+					else if((index_b = forward_str.IndexOfAny (natural_stops)) >= 0 && index_b <= MAX_LOOKFOR_CHARS)
 					{
 						currText = currText.Insert(currTextIndex + index_b + 1, "\n");
 					}

@@ -203,21 +203,19 @@ public class MenuInstructions : MonoBehaviour
 					string reverse_currText = new string(tempArray);
 					string currText_substring = currText.Substring(pos, currText.Length-pos);
 					
-					// IndexOfAny returns -1 when nothing is found, and -1 also passes the <=
-					// check, so a miss inserts at pos + 1 in this branch.
-					if ((lookback = reverse_currText.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS)
+					if ((lookback = reverse_currText.IndexOfAny(space)) >= 0 && lookback <= MAX_LOOKFOR_CHARS)
 					{
 						currText = currText.Insert(pos - lookback, "\n");
 					}
-					else if ((lookahead = currText_substring.IndexOfAny(space)) <= MAX_LOOKFOR_CHARS)
+					else if ((lookahead = currText_substring.IndexOfAny(space)) >= 0 && lookahead <= MAX_LOOKFOR_CHARS)
 					{
 						currText = currText.Insert(pos + lookahead, "\n");
 					}
-					else if ((lookback = currText.Substring(0, pos).IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
+					else if ((lookback = reverse_currText.IndexOfAny(natural_stops)) >= 0 && lookback <= MAX_LOOKFOR_CHARS)
 					{
-						currText = currText.Insert(pos - lookback + 1, "\n");
+						currText = currText.Insert(pos - lookback, "\n");
 					}
-					else if ((lookahead = currText_substring.IndexOfAny(natural_stops)) <= MAX_LOOKFOR_CHARS)
+					else if ((lookahead = currText_substring.IndexOfAny(natural_stops)) >= 0 && lookahead <= MAX_LOOKFOR_CHARS)
 					{
 						currText = currText.Insert(pos + lookahead + 1, "\n");
 					}

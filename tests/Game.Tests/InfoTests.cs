@@ -93,6 +93,14 @@ namespace Game.Tests
 			Driver.Click("ButtonHome");
 			Assert.Equal("TaleChooseInfo", Runtime.CurrentScene);
 			Assert.Empty(Runtime.Errors);
+
+			// A letter that ends in a web address, which has no space to break at, keeps every
+			// character: the break goes into the address.
+			Runtime.LoadScene("TaleForParents");
+			string signed = "Find us at www.sunnyowl.com/baby-collection/for-parents-and-teachers";
+			UnityEngine.Object.FindObjectOfType<MenuForParents>().ForParentsString = signed;
+			Runtime.Step();
+			Assert.Equal(signed, Driver.Find("Screen01/ScrollText").GetComponent<TextMesh>().text.Replace("\n", ""));
 		}
 
 		[Fact]
