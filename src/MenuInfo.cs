@@ -745,7 +745,7 @@ public class MenuInfo : MonoBehaviour
 			currText = TextCredits;
 			break;
 		case 1:
-			break;
+			return;
 		}
 		
 		// Auto-scroll moves linearly from the start value to the end value over ScrollTime
