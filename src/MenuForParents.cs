@@ -139,9 +139,9 @@ public class MenuForParents: MonoBehaviour
 		
 		float result = (testWorld1 - testWorld0).magnitude;
 		
-		// This is world units per screen pixel, halved, because orthographicSize is half the view
-		// height. For example, 5 / 768 is about 0.0065.
-		mPixelToWorldRatio = Camera.main.orthographicSize/Camera.main.pixelHeight;
+		// This is world units per screen pixel: orthographicSize is half the view height. For
+		// example, 2 * 5 / 768 is about 0.013.
+		mPixelToWorldRatio = 2.0f*Camera.main.orthographicSize/Camera.main.pixelHeight;
 	}
 	
 	void SetScrollBounds()

@@ -140,7 +140,7 @@ public class MenuInfo : MonoBehaviour
 		GameObject spritePrefIllustrator = GameObject.Find("SpriteIllustrator");
 		GameObject spritePrefWriter = GameObject.Find("SpriteWriter");
 		
-		mPixelToWorldRatio = Camera.main.orthographicSize / Camera.main.pixelHeight;
+		mPixelToWorldRatio = 2f * Camera.main.orthographicSize / Camera.main.pixelHeight;
 		
 		if(UsesIllustratorPortrait)
 		{

@@ -132,7 +132,7 @@ public class MenuInstructions : MonoBehaviour
 
 		// World units per screen pixel for an orthographic camera, used to turn drag deltas into
 		// text movement.
-		mPixelToWorldRatio = Camera.main.orthographicSize / (float) Camera.main.pixelHeight;
+		mPixelToWorldRatio = 2.0f * Camera.main.orthographicSize / (float) Camera.main.pixelHeight;
 
 		mMusic = GameObject.Find ("UI_TaleMusic");
 		mIsMusicOn = manager.Music == FenteVioManager.MusicMode.MusicOn ? true : false;

@@ -22,9 +22,22 @@ namespace Game.Tests
 		/// <summary>The window the text scrolls in (ScrollBounds).</summary>
 		private static Bounds Window() { return Driver.Find("Screen01/ScrollBounds").GetComponent<Collider>().bounds; }
 
+		/// <summary>Presses over the point and moves up by that many pixels a frame for ten frames (the
+		/// first step starts the drag), not releasing.</summary>
+		private static void DragUp(Vector3 p, float pixels)
+		{
+			Input.SetMouse(p, true);
+			Runtime.Step();
+			for (int i = 1; i <= 10; i++)
+			{
+				Input.SetMouse(p + new Vector3(0f, pixels * i, 0f), true);
+				Runtime.Step();
+			}
+		}
+
 		/// <summary>The text scrolls up on its own from local y -7 to its height + 3.5 in 60 s; a drag
-		/// up moves it further, and after release it bounces back to cover the window (it is taller
-		/// than the window) and stays.</summary>
+		/// up moves it with the finger, and after release it bounces back to cover the window (it is
+		/// taller than the window) and stays.</summary>
 		private void AssertScrollsAndDrags()
 		{
 			float height = Text().GetComponent<Collider>().bounds.size.y;
@@ -34,17 +47,12 @@ namespace Game.Tests
 			Assert.Equal(2f * (height + 3.5f + 7f) / 60f, y1 - y0, 2);
 
 			// A finger on the text moves up 300 pixels in ten frames: the text follows (after the
-			// first step, which starts the drag) by orthographicSize / pixelHeight units a pixel.
+			// first step, which starts the drag; till then it scrolls on its own) as far as the
+			// finger, 10 units (the camera's view height, twice orthographicSize) in 768 pixels.
 			Vector3 p = Driver.ScreenPoint(Driver.Find("Screen01"));
-			Input.SetMouse(p, true);
-			Runtime.Step();
-			for (int i = 1; i <= 10; i++)
-			{
-				Input.SetMouse(p + new Vector3(0f, 30f * i, 0f), true);
-				Runtime.Step();
-			}
+			DragUp(p, 30f);
 			float dragged = Text().position.y;
-			Assert.Equal(y1 + 270f * 5f / 768f, dragged, 1);
+			Assert.Equal(y1 + 2f * (height + 10.5f) / 1800f + 270f * 10f / 768f, dragged, 2);
 			Assert.True(dragged < Window().max.y, "the text's top is still inside the window");
 			Input.SetMouse(p + new Vector3(0f, 300f, 0f), false);
 			Runtime.Step();
@@ -53,6 +61,7 @@ namespace Game.Tests
 			Assert.True(settled >= Window().max.y - 0.01f && settled - height <= Window().min.y, "text covers the window: " + settled);
 			Driver.Wait(1f);
 			Assert.Equal(settled, Text().position.y, 3);
+
 		}
 
 
