@@ -550,7 +550,7 @@ public class MenuForParents: MonoBehaviour
 		case GestureRecognitionState.InProgress:
 		
 		   mPrevTouchSpeedY = mCurrTouchSpeedY;
-		   mCurrTouchSpeedY = (mCurrTouchPosY-mPrevTouchPosY)/Time.deltaTime;
+		   mCurrTouchSpeedY = (mCurrTouchPosY-mPrevTouchPosY)*mPixelToWorldRatio/Time.deltaTime;
 			
 			if(mCurrTouchSpeedY > MAX_SPD)
 				mCurrTouchSpeedY = MAX_SPD;

@@ -550,7 +550,7 @@ public class MenuInfo : MonoBehaviour
 			
 			mPrevTouchSpeedY = mCurrTouchSpeedY;
 			
-			mCurrTouchSpeedY = (mCurrTouchPosY - mPrevTouchPosY) / Time.deltaTime;
+			mCurrTouchSpeedY = (mCurrTouchPosY - mPrevTouchPosY) * mPixelToWorldRatio / Time.deltaTime;
 			
 			if(mCurrTouchSpeedY > MAX_SPD)
 			{

@@ -548,7 +548,7 @@ public class MenuInstructions : MonoBehaviour
 			break;
 		case GestureRecognitionState.InProgress:
 			mPrevTouchSpeedY = mCurrTouchSpeedY;
-			mCurrTouchSpeedY = (mCurrTouchPosY - mPrevTouchPosY)/Time.deltaTime;
+			mCurrTouchSpeedY = (mCurrTouchPosY - mPrevTouchPosY)*mPixelToWorldRatio/Time.deltaTime;
 			
 			float maxY = MAX_SPD;
 			if(mCurrTouchSpeedY > maxY) {

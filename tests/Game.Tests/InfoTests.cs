@@ -37,7 +37,7 @@ namespace Game.Tests
 
 		/// <summary>The text scrolls up on its own from local y -7 to its height + 3.5 in 60 s; a drag
 		/// up moves it with the finger, and after release it bounces back to cover the window (it is
-		/// taller than the window) and stays.</summary>
+		/// taller than the window) and stays; a slow drag then glides on at the finger's speed.</summary>
 		private void AssertScrollsAndDrags()
 		{
 			float height = Text().GetComponent<Collider>().bounds.size.y;
@@ -62,6 +62,18 @@ namespace Game.Tests
 			Driver.Wait(1f);
 			Assert.Equal(settled, Text().position.y, 3);
 
+			// A slow drag up, 6 pixels a frame, then release: the text's first step after release is
+			// the finger's last one, and it glides on more slowly until it stops.
+			float step = 6f * 10f / 768f;
+			DragUp(p, 6f);
+			float released = Text().position.y;
+			Assert.Equal(settled + 9f * step, released, 3);
+			Input.SetMouse(p + new Vector3(0f, 60f, 0f), false);
+			Runtime.Step();
+			Assert.Equal(released + step, Text().position.y, 3);
+			Driver.Wait(1f);
+			float glide = Text().position.y - released;
+			Assert.True(glide > 3f * step && glide < step / 0.15f, "glide: " + glide);
 		}
 
 
