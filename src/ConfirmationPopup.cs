@@ -31,6 +31,7 @@ public class ConfirmationPopup : InteractiveComponentBase
 		// seconds.
 		gameObject.transform.position = new Vector3 (-0.3f, 1.1f, -4);
 		VisibilityItems.ShowAllFade (gameObject, true, 0.3f);
+		updateEnabled = true;
 	}
 
 	private void Hide()
@@ -68,7 +69,6 @@ public class ConfirmationPopup : InteractiveComponentBase
 				Hide();
 			}
 		}
-		updateEnabled = true;
 	}
 
 }

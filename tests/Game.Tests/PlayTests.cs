@@ -533,5 +533,27 @@ namespace Game.Tests
 				return this.values.Count > 0 ? this.values.Dequeue() : base.NextDouble();
 			}
 		}
+
+		/// <summary>A tap on Yes while the popup, answered No, still fades out leaves the game no more.</summary>
+		[Fact]
+		public void TheConfirmationAnsweredNoTakesNoMoreTaps()
+		{
+			StartGame(new Player("Ana", ConfigTrivial.AGE_7_8, 1));
+			Driver.Click("BtBack");
+
+			foreach (string button in new[] { "BtnNo", "BtnYes" })
+			{
+				Vector3 point = Driver.ScreenPoint(GameObject.Find(button));
+				Input.SetMouse(point, true);
+				Runtime.Step();
+				Input.SetMouse(point, false);
+				Runtime.Step();
+			}
+			Driver.Wait(0.5f);
+
+			Assert.Equal("PlayScreen", Runtime.CurrentScene);
+			Assert.False(Visible("BtnYes"));
+			Assert.Empty(Runtime.Errors);
+		}
 	}
 }
