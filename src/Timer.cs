@@ -164,8 +164,8 @@ private bool isCountdown = true;
 	/// <summary>
 	/// Destroy remove the instance on parent
 	/// </summary>
-	private void Destroy()
+	private void OnDestroy()
 	{
-		Destroy(currentTimeText.gameObject);
+		if (currentTimeText != null) Destroy(currentTimeText.gameObject);
 	}
 }

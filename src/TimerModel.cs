@@ -44,6 +44,7 @@ public class TimerModel : EventDispatcher
 	/// </summary>
 	public void Kill()
 	{
+		CancelInvoke("StartTime");
 		CancelInvoke(TICK);
 	}
 	

@@ -175,5 +175,31 @@ namespace Game.Tests
 				Environment.SetEnvironmentVariable("http_proxy", proxyLower);
 			}
 		}
+
+		/// <summary>A timer stopped before its first tick stays still; destroyed, it takes its label along.</summary>
+		[Fact]
+		public void ATimerKilledAtOnceStaysStillAndGoesWithItsLabel()
+		{
+			Timer timer = null;
+			GameObject label = Prefab("tests/TimeLabel", () => Build.Text("TimeLabel").gameObject);
+			Scene(() =>
+			{
+				timer = Build.Object("Timer").AddComponent<Timer>();
+				Build.Set(timer, "textMesh", label.GetComponent<TextMesh>());
+			});
+			Listen(timer, Timer.ELAPSED_TIME, Timer.FINISHED_TIME);
+
+			timer.SetProperties(3f, "Time");
+			timer.StartTime();
+			Runtime.Run(0.5f);
+			timer.Kill();
+			Runtime.Run(5f);
+			Assert.Empty(this.heard);
+
+			UnityEngine.Object.Destroy(timer.gameObject);
+			Runtime.Run(0.1f);
+			Assert.Null(GameObject.Find("TimeLabel(Clone)"));
+			Assert.Empty(Runtime.Errors);
+		}
 	}
 }
