@@ -644,8 +644,9 @@ public class PlayModel : EventDispatcher
         Dictionary<string, bool> dic = new Dictionary<string, bool>();
         dic["isCategoryWon"] = isCategoryWon;
         dic["isSuccess"] = isSuccess;
-        // With one player left in the pool, the view is told this is the last turn of the round.
-        if (playersCurrent.Count == 1)
+        // The current player already left the pool in NextPlay, so with no player left in it this
+        // is the last turn of the round.
+        if (playersCurrent.Count == 0)
         {
             isLastTurn = true;            
         }

@@ -576,11 +576,11 @@ public class PlayScreen : InteractiveController
 					if(!this.model.GetIsX2Bonus() && !this.ecosystemManager.IsSea && !this.ecosystemManager.IsLibrary){
 						// Only every third consecutive fail plays the egg animation, which blocks
 						// the flow through isWaitingForAnim until OnAnimFailComplete; the counter
-						// resets to 0 here and the increment below makes it 1.
+						// resets to -1 here and the increment below makes it 0.
 						if(this.counterFails >= TOTAL_FAILS_SHOW_EGG_ANIM ){					
 							this.isWaitingForAnim = true;
 							this.ecosystemManager.AnimBirdEgg(avatarCurrent, this.playerCurrent.IdPositionColor);
-							this.counterFails = 0;
+							this.counterFails = -1;
 						}
 						else{
 							// Animacion negativa

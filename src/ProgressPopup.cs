@@ -178,7 +178,9 @@ public class ProgressPopup : InteractiveComponentBase {
 		for(int i=0;i<itemsPlayerProgress.Length;i++)
 			itemsPlayerProgress[i].Hide();
 
-		// The delay lets the 0.3 s fades finish before the rows are destroyed.
+		// The delay lets the 0.3 s fades finish before the rows are destroyed; a slide still
+		// waiting would move rows that are gone.
+		CancelInvoke("MoveItems");
 		Invoke("RemoveItems", 1f);
 	}
 	
