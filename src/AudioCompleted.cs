@@ -34,8 +34,9 @@ public class AudioCompleted : EventDispatcher
 		{
 			dispatch(COMPLETED);
 
-			// The source is left on the object; each Play adds another AudioSource.
+			// The source goes once played; each Play adds another AudioSource.
 			audioSource.Stop();
+			Destroy(audioSource);
 			audioSource = null;
 			checkComplete = false;
 		}

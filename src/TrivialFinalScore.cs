@@ -216,7 +216,7 @@ public class TrivialFinalScore : MenuCommon {
     // Both raycasts below run on every touch, even when the back or gallery branch above has
     // already fired.
     RaycastHit lRayHit;
-    Ray lRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+    Ray lRay = Camera.main.ScreenPointToRay(position);
 
     if (Physics.Raycast(lRay, out lRayHit)) {
 
