@@ -92,8 +92,11 @@ namespace Host
 		/// <summary>Press over one object, move in steps to the other, release there.</summary>
 		public static void Drag(string from, string to) { Drag(Find(from), Find(to)); }
 
-		/// <summary>The same between objects found otherwise (copies of a template share one name).</summary>
-		public static void Drag(GameObject from, GameObject to)
+		/// <summary>
+		/// The same between objects found otherwise (copies of a template share one name); without
+		/// settle, no half-second wait after the release.
+		/// </summary>
+		public static void Drag(GameObject from, GameObject to, bool settle = true)
 		{
 			Vector3 a = ScreenPoint(from);
 			Vector3 b = ScreenPoint(to);
@@ -106,7 +109,7 @@ namespace Host
 			}
 			Input.SetMouse(b, false);
 			Runtime.Step();
-			Wait(0.5f);
+			if (settle) Wait(0.5f);
 		}
 
 		/// <summary>Types into the active InputField (as if it had the focus), then ends the edit.</summary>

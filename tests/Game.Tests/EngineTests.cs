@@ -420,22 +420,6 @@ namespace Game.Tests
 			Driver.Wait(0.2f);
 		}
 
-		/// <summary>
-		/// Press over one object, move to the other (a tap: on the same object, at once), release
-		/// there, with no wait after: Driver's drag and click wait half a second, past the fade-out.
-		/// </summary>
-		private static void Release(GameObject from, GameObject to)
-		{
-			int steps = from == to ? 0 : 10;
-			for (int i = 0; i <= steps; i++)
-			{
-				Input.SetMouse(Vector3.Lerp(Driver.ScreenPoint(from), Driver.ScreenPoint(to), steps == 0 ? 1f : (float)i / steps), true);
-				Runtime.Step();
-			}
-			Input.SetMouse(Driver.ScreenPoint(to), false);
-			Runtime.Step();
-		}
-
 		[Fact]
 		public void CompleteSentenceWithTheWordsInTheirSlots()
 		{
@@ -453,8 +437,8 @@ namespace Game.Tests
 			Assert.Equal(placed, Word("cat").transform.position);
 			Assert.Equal(fixedWord, Word("The").transform.position);
 			// The close button tapped at once after the last word: the sentence ends once.
-			Release(Word("milk"), slots[1]);
-			Release(Driver.Find("BtnClose(Clone)"), Driver.Find("BtnClose(Clone)"));
+			Driver.Drag(Word("milk"), slots[1], false);
+			Tap(Driver.Find("BtnClose(Clone)"));
 			Driver.Wait(1f);
 			Assert.Equal(new[] { "sentence: success", "sentence: closed" }, Runtime.Lines.Where(l => l.StartsWith("sentence:")));
 			Assert.Null(GameObject.Find("BgPopup(Clone)"));
@@ -473,8 +457,8 @@ namespace Game.Tests
 			Assert.Equal(2, Runtime.Lines.Count(l => l == "sound: sentence_question"));
 			// Tapped twice: the second tap comes while the popup fades out.
 			GameObject close = Driver.Find("BtnClose(Clone)");
-			Release(close, close);
-			Release(close, close);
+			Tap(close);
+			Tap(close);
 			Driver.Wait(1f);
 			Assert.Equal(new[] { "sentence: closed" }, Runtime.Lines.Where(l => l.StartsWith("sentence:")));
 			Assert.Null(GameObject.Find("BgPopup(Clone)"));

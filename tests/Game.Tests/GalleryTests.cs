@@ -58,11 +58,7 @@ namespace Game.Tests
 			int answer = right ? idSuccess : (idSuccess == 0 ? 1 : 0);
 			// The answer's background (named by id, with the collider) is what a tap hits.
 			GameObject background = engine.GetComponentsInChildren<BoxCollider>().First(c => c.name == answer.ToString()).gameObject;
-			Vector3 p = Driver.ScreenPoint(background);
-			Input.SetMouse(p, true);
-			Runtime.Step();
-			Input.SetMouse(p, false);
-			Runtime.Step();
+			Tap(background);
 			Driver.Wait(3f);
 		}
 

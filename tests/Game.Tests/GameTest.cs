@@ -38,6 +38,16 @@ namespace Game.Tests
 			return Driver.Show().Where(l => line.IsMatch(l)).Select(l => line.Replace(l, "").Trim()).ToList();
 		}
 
+		/// <summary>Press and release over the object, one frame each, with no wait after (Driver.Click waits half a second).</summary>
+		protected static void Tap(GameObject go)
+		{
+			Vector3 p = Driver.ScreenPoint(go);
+			Input.SetMouse(p, true);
+			Runtime.Step();
+			Input.SetMouse(p, false);
+			Runtime.Step();
+		}
+
 		/// <summary>What `show` lists first for that name, or null.</summary>
 		protected static string Shown(string name) { return Listed(name).FirstOrDefault(); }
 

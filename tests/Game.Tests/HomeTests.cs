@@ -233,11 +233,7 @@ namespace Game.Tests
 			Launch();
 			Runtime.Lines.Clear();
 
-			Vector3 p = Driver.ScreenPoint(Driver.Find(button));
-			Input.SetMouse(p, true);
-			Runtime.Step();
-			Input.SetMouse(p, false);
-			Runtime.Step();
+			Tap(Driver.Find(button));
 			Driver.Wait(0.2f);
 			Assert.Equal("TaleHomeMenu", Runtime.CurrentScene);
 			Driver.Wait(0.3f);

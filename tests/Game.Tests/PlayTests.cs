@@ -377,11 +377,7 @@ namespace Game.Tests
 			GameObject pirate = GameObject.Find("Avatar_7");
 			Vector3 rest = pirate.transform.position;
 
-			Vector3 point = Driver.ScreenPoint(pirate);
-			Input.SetMouse(point, true);
-			Runtime.Step();
-			Input.SetMouse(point, false);
-			Runtime.Step();
+			Tap(pirate);
 			Runtime.Step();
 
 			Assert.NotNull(pirate.GetComponent<iTween>());
@@ -541,14 +537,8 @@ namespace Game.Tests
 			StartGame(new Player("Ana", ConfigTrivial.AGE_7_8, 1));
 			Driver.Click("BtBack");
 
-			foreach (string button in new[] { "BtnNo", "BtnYes" })
-			{
-				Vector3 point = Driver.ScreenPoint(GameObject.Find(button));
-				Input.SetMouse(point, true);
-				Runtime.Step();
-				Input.SetMouse(point, false);
-				Runtime.Step();
-			}
+			Tap(GameObject.Find("BtnNo"));
+			Tap(GameObject.Find("BtnYes"));
 			Driver.Wait(0.5f);
 
 			Assert.Equal("PlayScreen", Runtime.CurrentScene);
