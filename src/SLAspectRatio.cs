@@ -20,10 +20,10 @@ public static class SLAspectRatio
 		
 		if (UnityEngine.Screen.dpi != 0) 
 		{    
-			// Despite its name this is the screen's physical height: 768 px / 132 dpi * 2.54 is
+			// The screen's physical height: 768 px / 132 dpi * 2.54 is
 			// about 14.78 cm, which gives a scaleRatio of 1 on an iPad 2.
-			float widthInCm = ((float)UnityEngine.Screen.height) / UnityEngine.Screen.dpi * CM_PER_INCH;
-			scaleRatio = widthInCm / IPAD2_HEIGHT_IN_CM;
+			float screenHeightInCm = UnityEngine.Screen.height / UnityEngine.Screen.dpi * CM_PER_INCH;
+			scaleRatio = screenHeightInCm / IPAD2_HEIGHT_IN_CM;
 			xPositionInCm = scaleRatio * xOffsetInCmIpad2;
 			yPositionInCm = scaleRatio * yOffsetInCmIpad2;
 			heightInCm    = scaleRatio * heightInCmIpad2;
@@ -36,7 +36,7 @@ public static class SLAspectRatio
 			} 
 		}
 		
-		spriteAspectRatio = (float)textureWidthInPx/ textureHeightInPx;
+		spriteAspectRatio = textureWidthInPx/ textureHeightInPx;
 		if (UnityEngine.Screen.dpi != 0)
 		{
 		float widthInCm   = scaleRatio * spriteAspectRatio *heightInCmIpad2;      

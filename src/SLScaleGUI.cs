@@ -53,8 +53,8 @@ public class SLScaleGUI : MonoBehaviour {
 		{
 		    // This is the physical screen height in cm, and its ratio to the iPad 2 height scales
 		    // every value below.
-		    float widthInCm = ((float)Screen.height) / Screen.dpi * CM_PER_INCH;		
-		    scaleRatio = widthInCm / IPAD2_HEIGHT_IN_CM;
+		    float screenHeightInCm = Screen.height / Screen.dpi * CM_PER_INCH;		
+		    scaleRatio = screenHeightInCm / IPAD2_HEIGHT_IN_CM;
 		    xPositionInCm = scaleRatio * xOffsetInCmIpad2;
 		    yPositionInCm = scaleRatio * yOffsetInCmIpad2;
 		    heightInCm    = scaleRatio * heightInCmIpad2;
