@@ -62,30 +62,30 @@ public class PlaceAlign: MonoBehaviour
 	public void UpdatePosition()
 	{
 		GameObject parent = gameObject.transform.parent.gameObject;
-		float deltaX;
+		float newX;
 		// The parent's move has carried the object with it; taking that move (new minus old) back
 		// keeps the object at its place on screen. An axis on which the parent has not moved keeps
 		// the object's current coordinate.
 		if(parent.transform.position.x == lastPositionParent.x)
 		{
-			deltaX = gameObject.transform.position.x;
+			newX = gameObject.transform.position.x;
 		}
 		else
 		{
-			deltaX = gameObject.transform.position.x - (parent.transform.position.x - lastPositionParent.x);
+			newX = gameObject.transform.position.x - (parent.transform.position.x - lastPositionParent.x);
 		}
-		float deltaY;
+		float newY;
 		if(parent.transform.position.y == lastPositionParent.y)
 		{
-			deltaY = gameObject.transform.position.y;
+			newY = gameObject.transform.position.y;
 		}
 		else
 		{
-			deltaY = gameObject.transform.position.y - (parent.transform.position.y - lastPositionParent.y);
+			newY = gameObject.transform.position.y - (parent.transform.position.y - lastPositionParent.y);
 		}
 		// Only x and y are tracked; z is never compared or changed here.
 		lastPositionParent.x = parent.transform.position.x;
 		lastPositionParent.y = parent.transform.position.y;
-		gameObject.transform.position = new Vector3(deltaX, deltaY, gameObject.transform.position.z);
+		gameObject.transform.position = new Vector3(newX, newY, gameObject.transform.position.z);
 	}
 }
