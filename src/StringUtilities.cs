@@ -64,7 +64,6 @@ public static class StringUtilities
     {
         string[] words = mesh.text.Split(new char[] {' '});
         string finalString = string.Empty;
-        Rect rectArea = new Rect();
         for (int i = 0; i < words.Length; i++)
         {
             mesh.text = finalString + words[i] + " ";
