@@ -17,7 +17,7 @@ public class AudioCompleted : EventDispatcher
 	{
 		this.clip = clip;
 
-		audioSource = gameObject.AddComponent<AudioSource>()  as AudioSource;
+		audioSource = gameObject.AddComponent<AudioSource>();
 		audioSource.clip = clip;
 		audioSource.Play();
 		

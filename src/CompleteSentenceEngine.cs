@@ -99,7 +99,7 @@ public class CompleteSentenceEngine : EngineCommon {
 			// Each word yields either a target slot, with its TextMesh moved into mDragTexts, or a
 			// fixed text item. The word index i is the Id shared by the slot and its draggable.
 			for (int i = 0; i < wordsArray.Length; i++) {
-				textItem = (TextMesh)Instantiate(dragData.TextMesh);
+				textItem = Instantiate(dragData.TextMesh);
 				textItem.transform.parent = base.transform;
         		textBoxCollider = textItem.GetComponent<BoxCollider>();
 
@@ -117,7 +117,7 @@ public class CompleteSentenceEngine : EngineCommon {
 				// phrase becomes a target.
 				bool isTarget = checkIsTarget(wordsArray[i]);
 				if (isTarget) {
-					itemData.Target = (GameObject)Instantiate(dragData.BgTarget);
+					itemData.Target = Instantiate(dragData.BgTarget);
 					itemData.Target.transform.parent = base.transform;
 					// The slot's X scale follows the word's half-width over BoundsXDefault plus
 					// padding. For example, extents 0.5 with BoundsXDefault 0.25 and padding 0.2

@@ -147,7 +147,7 @@ public class DragTextInBoxEngine : EngineCommon {
 	}
 	
 	private void AddTargetItem(string group){
-		TextMesh textMeshTarget = (TextMesh) Instantiate(this.textMeshTarget);
+		TextMesh textMeshTarget = Instantiate(this.textMeshTarget);
 		textMeshTarget.transform.parent = this.transform;
 		GameObject target = this.InstantiateGameObject(this.bgTarget, true);
 		target.transform.localScale = this.scaleTarget;

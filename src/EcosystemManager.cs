@@ -435,7 +435,7 @@ public class EcosystemManager:EventDispatcher
 	
 	private GameObject InstantiateGameObject(GameObject template)
 	{
-		return Instantiate(template) as GameObject;
+		return Instantiate(template);
 	}
 
 	private int RandomId()

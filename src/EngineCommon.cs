@@ -203,7 +203,7 @@ public abstract class EngineCommon : EventDispatcher
 		this.soundQuestion = soundQuestion;
 		if(this.textMeshQuestion != null)
 		{
-			this.question = (TextMesh) GameObject.Instantiate(this.textMeshQuestion);
+			this.question = GameObject.Instantiate(this.textMeshQuestion);
 			this.question.text = this.questionText;
 			this.question.transform.parent = this.transform;
 			Debug.Log("\n --> Position question x " + this.positionQuestion.x);
@@ -212,7 +212,7 @@ public abstract class EngineCommon : EventDispatcher
 			// The sound button is only made when textMeshQuestion exists.
 			if(this.bgSoundQuestionButton != null)
 			{
-				this.soundQuestionButton = (GameObject) GameObject.Instantiate(this.bgSoundQuestionButton);
+				this.soundQuestionButton = GameObject.Instantiate(this.bgSoundQuestionButton);
 				this.soundQuestionButton.transform.parent = this.transform;
 				this.soundQuestionButton.transform.position = this.positionSoundQuestionButton;
 			}
@@ -238,7 +238,7 @@ public abstract class EngineCommon : EventDispatcher
 			}
 			if(this.bgCloseButton != null)
 			{
-				this.closeButton = (GameObject) GameObject.Instantiate(this.bgCloseButton);
+				this.closeButton = GameObject.Instantiate(this.bgCloseButton);
 				this.closeButton.transform.parent = this.transform;
 				// Puts the close button at the popup's right edge, half its own width and height
 				// inside, and one unit nearer the camera in z.
@@ -282,7 +282,7 @@ public abstract class EngineCommon : EventDispatcher
 
 	protected GameObject InstantiateGameObject(GameObject defaultGameObject, bool addParent = true)
 	{
-		GameObject target = (GameObject) GameObject.Instantiate(defaultGameObject);
+		GameObject target = GameObject.Instantiate(defaultGameObject);
 		if(addParent)
 		{
 			target.transform.parent = this.transform;
@@ -296,7 +296,7 @@ public abstract class EngineCommon : EventDispatcher
 	/// </summary>
 	protected TextMesh MakeTextMesh(TextMesh tmCommmon, string text = "", int id = 0, bool hasCollider = true)
 	{
-		TextMesh tempTextMesh = (TextMesh) GameObject.Instantiate(tmCommmon);
+		TextMesh tempTextMesh = GameObject.Instantiate(tmCommmon);
 		tempTextMesh.text = text;
 		tempTextMesh.name = id.ToString();
 		tempTextMesh.transform.parent = this.transform;

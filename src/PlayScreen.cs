@@ -408,7 +408,7 @@ public class PlayScreen : InteractiveController
 								this.selectImageEngine.SetMarginTopImageCorrectOnFailure(0.3f);															
 							}
 							if(parserData.HasBackground){
-								GameObject backgroundGameObject = GameObject.Instantiate(this.sampleImageTemplate) as GameObject;
+								GameObject backgroundGameObject = GameObject.Instantiate(this.sampleImageTemplate);
 								backgroundGameObject.GetComponent<Renderer> ().material.mainTexture = (Resources.Load(parserData.Background) as Texture);
 
 								this.selectImageEngine.SetSampleImage(backgroundGameObject, new Vector3(0f, parserData.PosYBackground, -2f));
@@ -504,7 +504,7 @@ public class PlayScreen : InteractiveController
 						}
 
 						GameObject[] imagesToDragGO2 		= GetTargetImages(parserData.GetPathDragImages());
-						GameObject backgroundGameObject2 	= GameObject.Instantiate(this.sampleImageTemplate) as GameObject;
+						GameObject backgroundGameObject2 	= GameObject.Instantiate(this.sampleImageTemplate);
 						backgroundGameObject2.GetComponent<Renderer> ().material.mainTexture = (Resources.Load(parserData.Background) as Texture);
 						this.dragImagesToImage.Init(parserData.Question, audioSpeech, imagesToDragGO2, backgroundGameObject2, parserData.GetIdSuccess(), parserData.ID);
 						posYpopup = this.dragImagesToImage.GetPositionPopup().y;
@@ -730,7 +730,7 @@ public class PlayScreen : InteractiveController
 								this.updateEnabled = false;															
 						}
 				}
-				if(this.btBack != null && (this.btBack as GUITexture).HitTest(position)){
+				if(this.btBack != null && this.btBack.HitTest(position)){
 					this.confirmationPopup.Show();
 				}
 		}
@@ -778,7 +778,7 @@ public class PlayScreen : InteractiveController
 		private GameObject[] GetTargetImages(string[] paths){	
 				GameObject[] images = new GameObject[paths.Length];
 				for(int i = 0; i < paths.Length; i++){
-					images[i] = (GameObject)Instantiate(this.imageEngineTemplate);
+					images[i] = Instantiate(this.imageEngineTemplate);
 					images[i].GetComponent<Renderer>().material.mainTexture = (Resources.Load(paths[i]) as Texture);
 				}
 				return images;
@@ -883,7 +883,7 @@ public class PlayScreen : InteractiveController
 								// A clone is destroyed and the index retried only when the found
 								// object has no transform, which a live GameObject always has, so
 								// in practice every non-zero id gets a new accessory.
-								if((UnityEngine.Object)accessoryCloneFind != null && accessoryCloneFind.transform == null){
+								if(accessoryCloneFind != null && accessoryCloneFind.transform == null){
 										GameObject.Destroy(accessoryCloneFind);															
 										i--;
 								}

@@ -85,7 +85,7 @@ public class SelectImageEngine : SelectItemEngine
 			items.Add(new SelectItemEngine.ItemData());
 			
 			var currentItem = items[i];
-			currentItem.Image = Instantiate(optionsImage[i]) as GameObject;
+			currentItem.Image = Instantiate(optionsImage[i]);
 			// Each option needs an enabled collider, since answers are matched by raycast.
 			currentItem.Image.GetComponent<Collider>().enabled = true;
 			currentItem.Image.transform.parent = transform;

@@ -42,7 +42,7 @@ private bool isCountdown = true;
 	void Awake()
 	{
 		// The label is a separate instance, so Destroy must remove it on its own.
-		currentTimeText = Instantiate(textMesh) as TextMesh;
+		currentTimeText = Instantiate(textMesh);
 		currentTimeText.transform.position = positionText;
 		initializeText();
 
