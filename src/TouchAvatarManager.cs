@@ -110,18 +110,18 @@ public class TouchAvatarManager : InteractiveComponentBase {
 		// Ids with no case leave route as the bare folder, so the loaded clip is whatever
 		// getAudioClip returns for that path. A non-numeric Id makes int.Parse throw.
 		switch(int.Parse(avatar.GetComponent<IdGameObject>().Id)){
-		case 13: route+="touchAstronauta";break;
-		case 11: route+="touchHada";break;
-		case 12: route+="touchFantasma";break;
-		case 10: route+="touchMago";break;
-		case 7: route+="touchPirata";break;
-		case 8: route+="touchRobot";break;
-		case 4: route+="touchVampiro";break;
-		case 6: route+="touchTriton";break;
-		case 1: route+="touchSirena";break;
-		case 2: route+="touchBrujaBuena";break;
-		case 3: route+="touchOso";break;
-		case 5: route+="touchLibrera";break;
+		case ConfigTrivial.AVATAR_ASTRONAUT: route+="touchAstronauta";break;
+		case ConfigTrivial.AVATAR_FAIRY: route+="touchHada";break;
+		case ConfigTrivial.AVATAR_GHOST: route+="touchFantasma";break;
+		case ConfigTrivial.AVATAR_MAGICIAN: route+="touchMago";break;
+		case ConfigTrivial.AVATAR_PIRATE: route+="touchPirata";break;
+		case ConfigTrivial.AVATAR_ROBOT: route+="touchRobot";break;
+		case ConfigTrivial.AVATAR_VAMPIRE: route+="touchVampiro";break;
+		case ConfigTrivial.AVATAR_TRITON: route+="touchTriton";break;
+		case ConfigTrivial.AVATAR_SIREN: route+="touchSirena";break;
+		case ConfigTrivial.AVATAR_GOOD_WITCH: route+="touchBrujaBuena";break;
+		case ConfigTrivial.AVATAR_BEAR: route+="touchOso";break;
+		case ConfigTrivial.AVATAR_LIBRARIAN: route+="touchLibrera";break;
 		}
 		
 		return Utilities.getAudioClip(route);	

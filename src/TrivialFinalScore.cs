@@ -345,41 +345,41 @@ public class TrivialFinalScore : MenuCommon {
   private string ExtractPartyMember(int id) {
     string avatar = string.Empty;
     switch (id) {
-      case 1:
+      case ConfigTrivial.AVATAR_SIREN:
         avatar = "siren";
         break;
-      case 2:
+      case ConfigTrivial.AVATAR_GOOD_WITCH:
         avatar = "good witch";
         break;
-      case 3:
+      case ConfigTrivial.AVATAR_BEAR:
         avatar = "bear";
         break;
-      case 4:
+      case ConfigTrivial.AVATAR_VAMPIRE:
         avatar = "vampire";
         break;
-      case 5:
+      case ConfigTrivial.AVATAR_LIBRARIAN:
         avatar = "librarian";
         break;
-      case 6:
+      case ConfigTrivial.AVATAR_TRITON:
         avatar = "triton";
         break;
-      case 7:
+      case ConfigTrivial.AVATAR_PIRATE:
         avatar = "pirate";
         break;
-      case 8:
+      case ConfigTrivial.AVATAR_ROBOT:
         // The capital R must match the prefab file name.
         avatar = "Robot";
         break;
-      case 9:
+      case ConfigTrivial.AVATAR_MONSTER:
         avatar = "monster";
         break;
-      case 10:
+      case ConfigTrivial.AVATAR_MAGICIAN:
         avatar = "magician";
         break;
-      case 11:
+      case ConfigTrivial.AVATAR_FAIRY:
         avatar = "fairy";
         break;
-      case 12:
+      case ConfigTrivial.AVATAR_GHOST:
         avatar = "ghost";
         break;
     }
