@@ -447,13 +447,13 @@ public class PlayScreen : InteractiveController
 						dragToTargetOptions = parserData.GetDragToTargetOptions();
 						// Key 0 holds the draggable items and key 1 the targets in
 						// GetDragToTargetOptions.
-						this.dragTextToText.Init(parserData.Question, audioSpeech, dragToTargetOptions[0], dragToTargetOptions[1], parserData.ID, parserData.Multiline);
+						this.dragTextToText.Init(parserData.Question, audioSpeech, dragToTargetOptions[DataEngine.DRAG_ITEMS], dragToTargetOptions[DataEngine.TARGET_ITEMS], parserData.ID, parserData.Multiline);
 						posYpopup = this.dragTextToText.GetPositionPopup().y;
 						break;
 
 					case "dragTextToImage":
 						dragToTargetOptions = parserData.GetDragToTargetOptions();	
-						GameObject[] imagesGO = GetTargetImages(dragToTargetOptions[1]);
+						GameObject[] imagesGO = GetTargetImages(dragToTargetOptions[DataEngine.TARGET_ITEMS]);
 						SetSpeechWord(dragTextToImage, parserData);
 						if(imagesGO.Length == THREE_ITEMS){
 								this.dragTextToImage.SetMarginLeft(2.5f, 2.5f);
@@ -462,7 +462,7 @@ public class PlayScreen : InteractiveController
 								this.dragTextToImage.SetMarginLeft(1.1f, 0.9f);
 						}
 
-						this.dragTextToImage.Init(parserData.Question, audioSpeech, dragToTargetOptions[0], imagesGO, parserData.ID);
+						this.dragTextToImage.Init(parserData.Question, audioSpeech, dragToTargetOptions[DataEngine.DRAG_ITEMS], imagesGO, parserData.ID);
 						posYpopup = this.dragTextToImage.GetPositionPopup().y;
 						break;
 
@@ -481,7 +481,7 @@ public class PlayScreen : InteractiveController
 
 					case "dragImageToImage":
 						dragToTargetOptions 		= parserData.GetDragToTargetOptions();						
-						string[] pathImagesToDrag 	= dragToTargetOptions[0];
+						string[] pathImagesToDrag 	= dragToTargetOptions[DataEngine.DRAG_ITEMS];
 						if(pathImagesToDrag.Length == THREE_ITEMS){
 								this.dragImageToImage.SetMarginLeft(2.3f, 2.3f);	
 						}
@@ -491,7 +491,7 @@ public class PlayScreen : InteractiveController
 						}
 
 						GameObject[] imagesToDragGO 	= GetTargetImages(pathImagesToDrag);
-						GameObject[] imagesToTargetGO 	= GetTargetImages(dragToTargetOptions[1]);							
+						GameObject[] imagesToTargetGO 	= GetTargetImages(dragToTargetOptions[DataEngine.TARGET_ITEMS]);							
 						SetSpeechWord(dragImageToImage, parserData);						
 						this.dragImageToImage.Init(parserData.Question, audioSpeech, imagesToDragGO, imagesToTargetGO, parserData.ID);
 						posYpopup = this.dragImageToImage.GetPositionPopup().y;
@@ -786,8 +786,8 @@ public class PlayScreen : InteractiveController
 
 		private GroupItem[] GetTextsInBoxItems(Dictionary<int, string[]> data)
 		{
-				string[] texts = data[0];
-				string[] targetTexts = data[1];
+				string[] texts = data[DataEngine.DRAG_ITEMS];
+				string[] targetTexts = data[DataEngine.TARGET_ITEMS];
 				GroupItem[] targets = new GroupItem[texts.Length];
 				for(int i = 0; i < texts.Length; i++)
 				{
