@@ -151,7 +151,7 @@ public class DragImageToImageEngine : EngineCommon {
 			}
 			currentItem.transform.position = new Vector3(nextItemPosX, posTemp.y, posTemp.z);
 			nextItemPosX = (currentItem.transform.position.x + currentItem.GetComponent<Renderer>().bounds.size.x + marginLeftItem);
-			VisibilityItems.ShowFade(currentItem, 0.5f, DELAY_ITEM);
+			VisibilityItems.ShowFade(currentItem, DURATION_ITEM, DELAY_ITEM);
     	}
 	}
 

@@ -94,7 +94,7 @@ public class DragImagesToImageEngine : EngineCommon {
 			}
 		}
 		SetPositionsItems();
-		VisibilityItems.ShowFade(target, 0.5f, DELAY_ITEM);
+		VisibilityItems.ShowFade(target, DURATION_ITEM, DELAY_ITEM);
 		CommonInit();
 		Debug.Log("target "+target);
 		isInit = true;
@@ -127,7 +127,7 @@ public class DragImagesToImageEngine : EngineCommon {
 			}
 			currentItem.transform.position = new Vector3(nextItemPosX, posTemp.y, posTemp.z);
 			nextItemPosX = (currentItem.transform.position.x + currentItem.GetComponent<Renderer>().bounds.size.x + marginLeftItem);
-			VisibilityItems.ShowFade(currentItem, 0.5f, DELAY_ITEM);
+			VisibilityItems.ShowFade(currentItem, DURATION_ITEM, DELAY_ITEM);
 		}
 	}
 

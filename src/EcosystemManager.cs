@@ -272,7 +272,7 @@ public class EcosystemManager:EventDispatcher
 		{
 			isFromEggAnim = true;
 			//ONLY FOR ONE ACTIVITY, FOR ADD TO BIGBIRD X 2 POSITION
-			if(ConfigTrivial.Instance.PlayerList.Count == 5 && idAvatar == COLOR_RED_POSITION)
+			if(ConfigTrivial.Instance.PlayerList.Count == ConfigTrivial.MAX_PLAYERS && idAvatar == COLOR_RED_POSITION)
 			{
 				firstPlayerChoosed = true;
 				//SAVE THE POSITION OF SMALL BIRD
