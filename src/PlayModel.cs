@@ -112,8 +112,7 @@ public class PlayModel : EventDispatcher
     /// </summary>
     public void StartPlay(EngineCommon[] engines, ProgressPopup progressPopup, PannelMessage panel, AccessoriesController accesories)
     {
-        FenteVioManager _stmanager = FenteVioManager.Instance;
-        _stmanager = FenteVioManager.Instance;
+        FenteVioManager manager = FenteVioManager.Instance;
         
         for (int i = 0; i < engines.Length; i++)        
         {
@@ -125,7 +124,7 @@ public class PlayModel : EventDispatcher
         // The texts shown by CategoryInGame are picked by the language currently set on
         // FenteVioManager.
         configTrivial = ConfigTrivial.Instance;
-        messages = new CategoryInGame(configTrivial.StringsManager.GetData(_stmanager.GetLanguageStr(), "PlayScreen"));
+        messages = new CategoryInGame(configTrivial.StringsManager.GetData(manager.GetLanguageStr(), "PlayScreen"));
 
         //Define data
         categories = new List<CategoryItem>() 
