@@ -140,10 +140,10 @@ private bool isCountdown = true;
 	private void SetCurrentTime(float period)
 	{
 		// Minutes and seconds: 75 gives "1:15"; below 60, 42 gives just "42".
-		float meio = period / 60;
-		if (meio >= 1)
+		float minutes = period / 60;
+		if (minutes >= 1)
 		{
-			currentTimeText.text = title + " " + Mathf.Floor(meio) + ":" + (period % 60).ToString("00");
+			currentTimeText.text = title + " " + Mathf.Floor(minutes) + ":" + (period % 60).ToString("00");
 		}
 		else
 		{
