@@ -148,9 +148,9 @@ public class ParserXML : EventDispatcherBase {
     }
 
     /// <summary>
-    /// The language argument is used as a child element name and always receives "params".
+    /// The childName argument is used as a child element name and always receives "params".
     /// </summary>
-    private void ExtractNodes(string language, XmlNode node)
+    private void ExtractNodes(string childName, XmlNode node)
     {        
         string question = string.Empty;
         string speech = string.Empty;               
@@ -287,13 +287,13 @@ public class ParserXML : EventDispatcherBase {
     private void ParserDragToTarget(XmlNode nodes)
     {        
         
-        List<DataDragToTarget> dataItemsImage = new List<DataDragToTarget>();       
+        List<DataDragToTarget> dataItems = new List<DataDragToTarget>();       
         foreach (XmlNode node1 in nodes.SelectNodes(OPTION))
         {            
-            dataItemsImage.Add(new DataDragToTarget(node1.SelectSingleNode(DRAG).InnerText, node1.SelectSingleNode("target").InnerText));            
+            dataItems.Add(new DataDragToTarget(node1.SelectSingleNode(DRAG).InnerText, node1.SelectSingleNode("target").InnerText));            
         }
 
-        dataEngine.SetDataDragToTarget(dataItemsImage);
+        dataEngine.SetDataDragToTarget(dataItems);
     }
 
     private void ParserDragToImageWithHollows(XmlNode nodes)
