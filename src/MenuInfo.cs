@@ -714,7 +714,7 @@ public class MenuInfo : MonoBehaviour
 		case PagerState.TransitionLeft:
 		case PagerState.TransitionRight:
 		default:
-			LerpLerpLerp();
+			UpdatePageTransition();
 			break;
 		}
 	}
@@ -769,7 +769,7 @@ public class MenuInfo : MonoBehaviour
 		}
 	}
 	
-	private void LerpLerpLerp()
+	private void UpdatePageTransition()
 	{
 		if(mPagerTimer < TRANSITION_DURATION)
 		{	

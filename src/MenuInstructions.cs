@@ -329,7 +329,7 @@ public class MenuInstructions : MonoBehaviour
 		case PagerState.Idle:
 			break;
 		default:
-			LerpLerpLerp();
+			UpdatePageTransition();
 			break;
 		}
 	}
@@ -345,7 +345,7 @@ public class MenuInstructions : MonoBehaviour
 	/// Eases the screens and background from start to end with a squared curve (halfway in time is
 	/// a quarter of the way), then snaps them to the end and goes idle.
 	/// </summary>
-	private void LerpLerpLerp() {
+	private void UpdatePageTransition() {
 		if(mPagerTimer < TRANSITION_DURATION) {
 			float delta = mPagerTimer / TRANSITION_DURATION;
 			for(int i=0; i<Screens.Length; i++) {
