@@ -78,7 +78,7 @@ public class MenuGallery : MenuCommon {
 		// The parental check reports on SelectTextEngine: "success" opens the stored link and
 		// "failure" brings the tiles back.
 		parentalControl = GameObject.Find("SelectTextEngine").GetComponent<ParentalControl>();
-		parentalControl.gameObject.GetComponent<SelectTextEngine> ().addEventListener ("success", LoadLevel);
+		parentalControl.gameObject.GetComponent<SelectTextEngine> ().addEventListener ("success", OpenStoreLink);
 		parentalControl.gameObject.GetComponent<SelectTextEngine> ().addEventListener ("failure", failParental);
 
 		// Set specific language
@@ -441,7 +441,7 @@ public class MenuGallery : MenuCommon {
 
 
 	//open link
-	private void LoadLevel() {
+	private void OpenStoreLink() {
 		Application.OpenURL (mLinkStore);
 		for ( int i = 0; i < mTotalTale; i++ ) {
 			VisibilityItems.ShowFade (mBgs [i], 0.5f, 0.75f);
