@@ -35,7 +35,7 @@ public abstract class MenuCommon : MonoBehaviour
 		if(Bg != null)
 		{
 			// Background starts fully hidden, then fades in over the transition time.
-			mBg = (Instantiate(Bg) as Transform).gameObject;
+			mBg = Instantiate(Bg).gameObject;
 			VisibilityItems.HideAllFade(mBg, false, 0f);
 			VisibilityItems.ShowAllFade(mBg, false, FenteVioManager.FadeTransitionTime);
 		}

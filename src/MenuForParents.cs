@@ -566,7 +566,7 @@ public class MenuForParents: MonoBehaviour
 			
 			Ray r;
 			if(manager.IsTouchDevice)
-				r = Camera.main.ScreenPointToRay((Vector3)(Input.touches[0].position));
+				r = Camera.main.ScreenPointToRay(Input.touches[0].position);
 			else
 				r = Camera.main.ScreenPointToRay(Input.mousePosition);
 			

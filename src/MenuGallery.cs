@@ -118,9 +118,9 @@ public class MenuGallery : MenuCommon {
 
 		for ( int i = 0; i < mTotalTale; i++ ) {
 
-			mBgs[i] = Instantiate(CommonBg) as GameObject;
-			mImages[i] = Instantiate(CommonImage) as GameObject;
-			mTexts[i] = Instantiate(CommonText) as GameObject;
+			mBgs[i] = Instantiate(CommonBg);
+			mImages[i] = Instantiate(CommonImage);
+			mTexts[i] = Instantiate(CommonText);
 			mTexts[i].SetActive(false);
 
 			mTexts[i].AddComponent<SLScaleGUI>();

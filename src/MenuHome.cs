@@ -406,7 +406,7 @@ public class MenuHome : MenuCommon {
 	public void FadeParticles()	{
 		// A fresh copy of BgCommon is placed at z -2 and faded in from fully hidden over the
 		// shared transition time, overlaying the menu as it leaves.
-		GameObject bgCommon = Instantiate(BgCommon, new Vector3(0, 0, -2), Quaternion.identity).gameObject as GameObject;
+		GameObject bgCommon = Instantiate(BgCommon, new Vector3(0, 0, -2), Quaternion.identity).gameObject;
 		VisibilityItems.HideAllFade(bgCommon, false, 0, 0);
 		VisibilityItems.ShowAllFade(bgCommon, false, FenteVioManager.FadeTransitionTime, 0);
 	}

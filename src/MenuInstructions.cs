@@ -127,12 +127,12 @@ public class MenuInstructions : MonoBehaviour
 		// taller text gives a longer scroll.
 		mScrollPosY0 = new float[]{-7.0f};
 		mScrollPosY1 = new float[]{
-			TextInstructions.GetComponent<Collider>().bounds.size.y - (float)mScrollPosY0[0]/2.0f
+			TextInstructions.GetComponent<Collider>().bounds.size.y - mScrollPosY0[0]/2.0f
 		};
 
 		// World units per screen pixel for an orthographic camera, used to turn drag deltas into
 		// text movement.
-		mPixelToWorldRatio = 2.0f * Camera.main.orthographicSize / (float) Camera.main.pixelHeight;
+		mPixelToWorldRatio = 2.0f * Camera.main.orthographicSize / Camera.main.pixelHeight;
 
 		mMusic = GameObject.Find ("UI_TaleMusic");
 		mIsMusicOn = manager.Music == FenteVioManager.MusicMode.MusicOn ? true : false;

@@ -414,7 +414,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 		{
 			Sprite accSprite = Resources.Load<Sprite>(AVATAR_LIST_PATH + "AvatarSprite_" + player.GetIdAvatar());
 			
-			GameObject pd = ((Transform)UnityEngine.Object.Instantiate(playerData, playerData.transform.position, playerData.transform.rotation)).gameObject;
+			GameObject pd = UnityEngine.Object.Instantiate(playerData, playerData.transform.position, playerData.transform.rotation).gameObject;
 			
 			// Rows stack downward from the template: for example, the third player (index 2) sits
 			// 2 * 0.99 = 1.98 units below it.
@@ -863,7 +863,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 				Sprite accSprite = Resources.Load<Sprite>(AVATAR_SPRITE_PATH + "AvatarSprite_" + i);
 				Debug.Log("accSprite " + accSprite);
 
-				GameObject sheet = ((Transform)UnityEngine.Object.Instantiate(originalSheet)).gameObject;
+				GameObject sheet = UnityEngine.Object.Instantiate(originalSheet).gameObject;
 				sheet.GetComponent<SheetSelection>().SetSheetNumber(i);
 				sheet.transform.SetParent(GameObject.Find("ScrollPanel").transform, false);
 				Debug.Log("sheet.GetComponent<Image>() " + sheet.GetComponent<Image>());
@@ -914,7 +914,7 @@ public class SLMemoryMenuZenmezo : MenuCommon
 			{
 				Sprite accSprite = Resources.Load<Sprite>(AVATAR_SPRITE_PATH + "AvatarSprite_" + l);
 				
-				GameObject sheet = ((Transform)UnityEngine.Object.Instantiate(originalSheet)).gameObject;
+				GameObject sheet = UnityEngine.Object.Instantiate(originalSheet).gameObject;
 				sheet.GetComponent<SheetSelection>().SetSheetNumber(l);
 				sheet.transform.SetParent(GameObject.Find("ScrollPanel").transform, false);
 				
