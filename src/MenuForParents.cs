@@ -128,17 +128,6 @@ public class MenuForParents: MonoBehaviour
 		// -7 and a 50-unit-high text, the end is 53.5.
 		mScrollPosY1[0] = TextForParents.GetComponent<Collider>().bounds.size.y - mScrollPosY0[0]/2.0f;
 	
-		GameObject illustrator = GameObject.Find("SpriteIllustrator");
-		GameObject writer = GameObject.Find("SpriteWriter");
-		
-		Vector3 testPixel = new Vector3(0,0,1);
-		Vector3 testPixel2 = new Vector3(0,(int)(TextForParents.fontSize*TextForParents.characterSize*TextForParents.lineSpacing),1);
-		
-		Vector3 testWorld0 = Camera.main.ScreenToWorldPoint(testPixel);
-		Vector3 testWorld1 = Camera.main.ScreenToWorldPoint(testPixel2);
-		
-		float result = (testWorld1 - testWorld0).magnitude;
-		
 		// This is world units per screen pixel: orthographicSize is half the view height. For
 		// example, 2 * 5 / 768 is about 0.013.
 		mPixelToWorldRatio = 2.0f*Camera.main.orthographicSize/Camera.main.pixelHeight;

@@ -41,8 +41,7 @@ public class MenuLeaderboard : MenuCommon
 
 	protected void Start()
 	{
-		List<int> scores = new List<int>();
-		scores = ConfigTrivial.Instance.Tscore.GetHighScores();
+		List<int> scores = ConfigTrivial.Instance.Tscore.GetHighScores();
 
 		string level = "basic_";
 		ShowRanking(level, scores);

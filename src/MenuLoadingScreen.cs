@@ -31,8 +31,6 @@ public class MenuLoadingScreen : MonoBehaviour {
 
 	void LoadASpecificLevel ()
 	{
-		FenteVioManager tale = FenteVioManager.Instance;
-		
 		mAsyncLoad = Application.LoadLevelAsync(levelToLoad);
 	}
 

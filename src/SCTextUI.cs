@@ -830,8 +830,6 @@ public enum TextProfile	{
 			case TextProfile.PlayGameMemory:
 				
 
-				var animator = GameObject.Find("MainScript");
-
 				break;
 
 			/*	---------------------------------------------------------------------------

@@ -16,9 +16,7 @@ public class StringsManager {
   /// </summary>
   public Dictionary<string, string> GetData (string language, string screenId) {
     Dictionary<string, string> mdic = new Dictionary<string, string>();
-    // The object created here is replaced at once by the loaded asset.
-    TextAsset file = new TextAsset();
-    file = (TextAsset) Resources.Load("archives/dataTrivial", typeof(TextAsset));
+    TextAsset file = (TextAsset) Resources.Load("archives/dataTrivial", typeof(TextAsset));
     var dictJson = MiniJSON.Json.Deserialize(file.text) as Dictionary<string, object>;
     
     // Capturar string language
