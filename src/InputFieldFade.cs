@@ -20,7 +20,6 @@ public class InputFieldFade : MonoBehaviour {
 	private IEnumerator FadeOut(float duration)
 	{
 		// Alpha drops linearly from 1 to 0 over duration seconds, e.g. 0.5 at half time.
-		float lDelta = 1f / duration;
 		float lTime = 0f;
 		var lColors = mInputField.colors;
 		// A zero duration skips the loop and jumps straight to fully transparent.

@@ -412,8 +412,8 @@ public class MenuGallery : MenuCommon {
 			foreach (GameObject lImage in mImages) {
 				VisibilityItems.HideFade (lImage, FenteVioManager.FadeTransitionTime, 0);
 			}
-			foreach (GameObject lButtons in mTexts) {
-				VisibilityItems.HideFade (lButtons, FenteVioManager.FadeTransitionTime, 0);
+			foreach (GameObject lText in mTexts) {
+				VisibilityItems.HideFade (lText, FenteVioManager.FadeTransitionTime, 0);
 			}
 		}
 

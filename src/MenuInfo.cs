@@ -223,26 +223,26 @@ public class MenuInfo : MonoBehaviour
 					// The line is full. Break at the nearest space or tab behind, then the nearest
 					// one ahead, then a period or comma, else hard-break right here. Each search
 					// looks at most MAX_LOOKFOR_CHARS characters away.
-					int index_f = 0, index_b = 0;
+					int lookback = 0, lookahead = 0;
 					char[] reverse = currText.Substring (0, currTextIndex).ToCharArray ();
 					System.Array.Reverse (reverse);
 					string reversed_str = new string (reverse), forward_str = currText.Substring (currTextIndex, currText.Length - currTextIndex);
 				
-					if((index_f = reversed_str.IndexOfAny (space)) >= 0 && index_f <= MAX_LOOKFOR_CHARS)
+					if((lookback = reversed_str.IndexOfAny (space)) >= 0 && lookback <= MAX_LOOKFOR_CHARS)
 					{
-						currText = currText.Insert(currTextIndex - index_f, "\n");			
+						currText = currText.Insert(currTextIndex - lookback, "\n");			
 					}
-					else if((index_b = forward_str.IndexOfAny (space)) >= 0 && index_b <= MAX_LOOKFOR_CHARS)
+					else if((lookahead = forward_str.IndexOfAny (space)) >= 0 && lookahead <= MAX_LOOKFOR_CHARS)
 					{
-						currText = currText.Insert(currTextIndex + index_b, "\n");
+						currText = currText.Insert(currTextIndex + lookahead, "\n");
 					}
-					else if ((index_f = reversed_str.IndexOfAny (natural_stops)) >= 0 && index_f <= MAX_LOOKFOR_CHARS)
+					else if ((lookback = reversed_str.IndexOfAny (natural_stops)) >= 0 && lookback <= MAX_LOOKFOR_CHARS)
 					{
-						currText = currText.Insert(currTextIndex - index_f, "\n");
+						currText = currText.Insert(currTextIndex - lookback, "\n");
 					}
-					else if((index_b = forward_str.IndexOfAny (natural_stops)) >= 0 && index_b <= MAX_LOOKFOR_CHARS)
+					else if((lookahead = forward_str.IndexOfAny (natural_stops)) >= 0 && lookahead <= MAX_LOOKFOR_CHARS)
 					{
-						currText = currText.Insert(currTextIndex + index_b + 1, "\n");
+						currText = currText.Insert(currTextIndex + lookahead + 1, "\n");
 					}
 					else
 					{

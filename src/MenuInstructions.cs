@@ -389,11 +389,11 @@ public class MenuInstructions : MonoBehaviour
 
 			// Drag distance in world units since the previous sample; the speed is held to
 			// ±MAX_SPD.
-			float positionXYZ = ((mCurrTouchPosY - mPrevTouchPosY) * mPixelToWorldRatio);
+			float deltaY = ((mCurrTouchPosY - mPrevTouchPosY) * mPixelToWorldRatio);
 			mPrevTouchSpeedY = mCurrTouchSpeedY;
 			// mPrevTime is never equal to mCurrTime here, because OnDrag backfills a zero previous
 			// time with a one-frame step.
-			mCurrTouchSpeedY = positionXYZ/(mCurrTime-mPrevTime);
+			mCurrTouchSpeedY = deltaY/(mCurrTime-mPrevTime);
 
 			float maxY = MAX_SPD;
 			if(mCurrTouchSpeedY > maxY) {
@@ -404,7 +404,7 @@ public class MenuInstructions : MonoBehaviour
 			toScroll = TextInstructions;
 
 			Vector3 pos = toScroll.transform.localPosition;
-			Vector3 finalPos = new Vector3(pos.x, pos.y + (positionXYZ), pos.z);
+			Vector3 finalPos = new Vector3(pos.x, pos.y + (deltaY), pos.z);
 			toScroll.transform.localPosition = finalPos;
 
 		} else if(mTouchReleased) {
