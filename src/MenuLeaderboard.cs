@@ -117,7 +117,7 @@ public class MenuLeaderboard : MenuCommon
 					manager.PlayButtonClickSound();
 
 					HideGUIElements();
-					canvas.Hide(0.3f);
+					canvas.Hide(FenteVioManager.FadeTransitionTime);
 				}
 			}
 		}
