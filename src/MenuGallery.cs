@@ -78,7 +78,7 @@ public class MenuGallery : MenuCommon {
 		// The parental check reports on SelectTextEngine: "success" opens the stored link and
 		// "failure" brings the tiles back.
 		parentalControl = GameObject.Find("SelectTextEngine").GetComponent<ParentalControl>();
-		parentalControl.gameObject.GetComponent<SelectTextEngine> ().addEventListener ("success", LoadLevel);
+		parentalControl.gameObject.GetComponent<SelectTextEngine> ().addEventListener ("success", OpenStoreLink);
 		parentalControl.gameObject.GetComponent<SelectTextEngine> ().addEventListener ("failure", failParental);
 
 		// Set specific language
@@ -118,9 +118,9 @@ public class MenuGallery : MenuCommon {
 
 		for ( int i = 0; i < mTotalTale; i++ ) {
 
-			mBgs[i] = Instantiate(CommonBg) as GameObject;
-			mImages[i] = Instantiate(CommonImage) as GameObject;
-			mTexts[i] = Instantiate(CommonText) as GameObject;
+			mBgs[i] = Instantiate(CommonBg);
+			mImages[i] = Instantiate(CommonImage);
+			mTexts[i] = Instantiate(CommonText);
 			mTexts[i].SetActive(false);
 
 			mTexts[i].AddComponent<SLScaleGUI>();
@@ -412,8 +412,8 @@ public class MenuGallery : MenuCommon {
 			foreach (GameObject lImage in mImages) {
 				VisibilityItems.HideFade (lImage, FenteVioManager.FadeTransitionTime, 0);
 			}
-			foreach (GameObject lButtons in mTexts) {
-				VisibilityItems.HideFade (lButtons, FenteVioManager.FadeTransitionTime, 0);
+			foreach (GameObject lText in mTexts) {
+				VisibilityItems.HideFade (lText, FenteVioManager.FadeTransitionTime, 0);
 			}
 		}
 
@@ -441,7 +441,7 @@ public class MenuGallery : MenuCommon {
 
 
 	//open link
-	private void LoadLevel() {
+	private void OpenStoreLink() {
 		Application.OpenURL (mLinkStore);
 		for ( int i = 0; i < mTotalTale; i++ ) {
 			VisibilityItems.ShowFade (mBgs [i], 0.5f, 0.75f);

@@ -127,12 +127,12 @@ public class MenuInstructions : MonoBehaviour
 		// taller text gives a longer scroll.
 		mScrollPosY0 = new float[]{-7.0f};
 		mScrollPosY1 = new float[]{
-			TextInstructions.GetComponent<Collider>().bounds.size.y - (float)mScrollPosY0[0]/2.0f
+			TextInstructions.GetComponent<Collider>().bounds.size.y - mScrollPosY0[0]/2.0f
 		};
 
 		// World units per screen pixel for an orthographic camera, used to turn drag deltas into
 		// text movement.
-		mPixelToWorldRatio = 2.0f * Camera.main.orthographicSize / (float) Camera.main.pixelHeight;
+		mPixelToWorldRatio = 2.0f * Camera.main.orthographicSize / Camera.main.pixelHeight;
 
 		mMusic = GameObject.Find ("UI_TaleMusic");
 		mIsMusicOn = manager.Music == FenteVioManager.MusicMode.MusicOn ? true : false;
@@ -329,7 +329,7 @@ public class MenuInstructions : MonoBehaviour
 		case PagerState.Idle:
 			break;
 		default:
-			LerpLerpLerp();
+			UpdatePageTransition();
 			break;
 		}
 	}
@@ -345,7 +345,7 @@ public class MenuInstructions : MonoBehaviour
 	/// Eases the screens and background from start to end with a squared curve (halfway in time is
 	/// a quarter of the way), then snaps them to the end and goes idle.
 	/// </summary>
-	private void LerpLerpLerp() {
+	private void UpdatePageTransition() {
 		if(mPagerTimer < TRANSITION_DURATION) {
 			float delta = mPagerTimer / TRANSITION_DURATION;
 			for(int i=0; i<Screens.Length; i++) {
@@ -389,11 +389,11 @@ public class MenuInstructions : MonoBehaviour
 
 			// Drag distance in world units since the previous sample; the speed is held to
 			// ±MAX_SPD.
-			float positionXYZ = ((mCurrTouchPosY - mPrevTouchPosY) * mPixelToWorldRatio);
+			float deltaY = ((mCurrTouchPosY - mPrevTouchPosY) * mPixelToWorldRatio);
 			mPrevTouchSpeedY = mCurrTouchSpeedY;
 			// mPrevTime is never equal to mCurrTime here, because OnDrag backfills a zero previous
 			// time with a one-frame step.
-			mCurrTouchSpeedY = positionXYZ/(mCurrTime-mPrevTime);
+			mCurrTouchSpeedY = deltaY/(mCurrTime-mPrevTime);
 
 			float maxY = MAX_SPD;
 			if(mCurrTouchSpeedY > maxY) {
@@ -404,7 +404,7 @@ public class MenuInstructions : MonoBehaviour
 			toScroll = TextInstructions;
 
 			Vector3 pos = toScroll.transform.localPosition;
-			Vector3 finalPos = new Vector3(pos.x, pos.y + (positionXYZ), pos.z);
+			Vector3 finalPos = new Vector3(pos.x, pos.y + (deltaY), pos.z);
 			toScroll.transform.localPosition = finalPos;
 
 		} else if(mTouchReleased) {
